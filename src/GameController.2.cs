@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using UtilCSharp;
 using System.Timers;
-using PIXEL2D;
 
 
 
@@ -1159,7 +1157,7 @@ public partial class GameController
 			this.gameOverType = 1;
 			AudioManager.instance.StopGameplaySTK();
 			AudioManager.instance.game_over.Play();
-			this.gameOver = true;
+			gameOver = true;
 			this.gameOverCounter = 470;
 		}
 

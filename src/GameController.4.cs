@@ -86,10 +86,10 @@ public partial class GameController
 		
 		if (Game.currentMap != 2)
 		{
-		RenderInst.background (19, width, height, BACKGROUND.SKY,  (skyOffset + offsetXCloud), resolution * skySpeed * playerY + (offsetYCloud));
+		RenderInst.background (19, width, height, BACKGROUND.cloud,  (skyOffset + offsetXCloud), resolution * skySpeed * playerY + (offsetYCloud));
 		}
-		RenderInst.background (background, width, height/2.0f+40, BACKGROUND.HILLS, hillOffset,  resolution * hillSpeed * playerY + 25.0f + 80);
-		RenderInst.background (background, width, height/2.0f+60, BACKGROUND.TREES, treeOffset,  resolution * treeSpeed * playerY + 50.0f + 90);
+		RenderInst.background (background, width, height/2.0f+40, BACKGROUND.background, hillOffset,  resolution * hillSpeed * playerY + 25.0f + 80);
+		RenderInst.background (background, width, height/2.0f+60, BACKGROUND.middle, treeOffset,  resolution * treeSpeed * playerY + 50.0f + 90);
 		int n, i, k;
 		SegmentType segemnt;
 		OtherCars car;

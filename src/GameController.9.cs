@@ -7,14 +7,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 public partial class GameController : MonoBehaviour {
 
-	public float rumbleLength;
-
-	public List<SegmentType> segments;
-
-    public static Util UtilInst;
-
-	public static Color[,,] globalColors;
-
     /// <summary>
     /// Lays out a river crossing over the segments from startSegmentIndex to startSegmentIndex +
     /// endIndex. endIndex is used as a segment count, not an absolute index. The stretch runs in
@@ -119,16 +111,16 @@ public partial class GameController : MonoBehaviour {
 			// the tree line.
 			if (n % 3 == 0) {
 				
-				int type = Common.TYPE_BRIDGE_1;
-				float offsetX = Common.otherObjectsTextureCoordinates [type, 2] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f);
+				int bridgeType = Common.TYPE_BRIDGE_1;
+				float offsetX = Common.otherObjectsTextureCoordinates [bridgeType, 2] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f);
 				// offsetY is cut to an integer before it is stored in a float, but offsetX is not.
 				// This asymmetry is kept as written.
-				float offsetY = (int)(Common.otherObjectsTextureCoordinates [type, 3] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f));
-				addSprite (n, type, 0.75f, offsetX, offsetY);
+				float offsetY = (int)(Common.otherObjectsTextureCoordinates [bridgeType, 3] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f));
+				addSprite (n, bridgeType, 0.75f, offsetX, offsetY);
 				
-				offsetX = Common.otherObjectsTextureCoordinates [type, 2] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f);
-				offsetY = (int)(Common.otherObjectsTextureCoordinates [type, 3] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f));
-				addSprite (n, type, -0.75f, offsetX, offsetY);
+				offsetX = Common.otherObjectsTextureCoordinates [bridgeType, 2] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f);
+				offsetY = (int)(Common.otherObjectsTextureCoordinates [bridgeType, 3] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f));
+				addSprite (n, bridgeType, -0.75f, offsetX, offsetY);
 			}
 		}
 		// Phase 3: the river at full strength. Every colour is set absolutely, and the sky alpha
@@ -165,14 +157,14 @@ public partial class GameController : MonoBehaviour {
 			
 			if (n % 3 == 0) {
 				
-				int type = Common.TYPE_BRIDGE_1;
-				float offsetX = Common.otherObjectsTextureCoordinates [type, 2] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f);
-				float offsetY = (int)(Common.otherObjectsTextureCoordinates [type, 3] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f));
-				addSprite (n, type, 0.75f, offsetX, offsetY);
+				int bridgeType = Common.TYPE_BRIDGE_1;
+				float offsetX = Common.otherObjectsTextureCoordinates [bridgeType, 2] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f);
+				float offsetY = (int)(Common.otherObjectsTextureCoordinates [bridgeType, 3] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f));
+				addSprite (n, bridgeType, 0.75f, offsetX, offsetY);
 				
-				offsetX = Common.otherObjectsTextureCoordinates [type, 2] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f);
-				offsetY = (int)(Common.otherObjectsTextureCoordinates [type, 3] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f));
-				addSprite (n, type, -0.75f, offsetX, offsetY);
+				offsetX = Common.otherObjectsTextureCoordinates [bridgeType, 2] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f);
+				offsetY = (int)(Common.otherObjectsTextureCoordinates [bridgeType, 3] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f));
+				addSprite (n, bridgeType, -0.75f, offsetX, offsetY);
 			}
 			
 		}
@@ -225,14 +217,14 @@ public partial class GameController : MonoBehaviour {
 			
 			if (n % 3 == 0) {
 				
-				int type = Common.TYPE_BRIDGE_1;
-				float offsetX = Common.otherObjectsTextureCoordinates [type, 2] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f);
-				float offsetY = (int)(Common.otherObjectsTextureCoordinates [type, 3] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f));
-				addSprite (n, type, 0.75f, offsetX, offsetY);
+				int bridgeType = Common.TYPE_BRIDGE_1;
+				float offsetX = Common.otherObjectsTextureCoordinates [bridgeType, 2] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f);
+				float offsetY = (int)(Common.otherObjectsTextureCoordinates [bridgeType, 3] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f));
+				addSprite (n, bridgeType, 0.75f, offsetX, offsetY);
 				
-				offsetX = Common.otherObjectsTextureCoordinates [type, 2] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f);
-				offsetY = (int)(Common.otherObjectsTextureCoordinates [type, 3] * (Common.otherObjectsTextureCoordinates [type, 4] / 100f));
-				addSprite (n, type, -0.75f, offsetX, offsetY);
+				offsetX = Common.otherObjectsTextureCoordinates [bridgeType, 2] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f);
+				offsetY = (int)(Common.otherObjectsTextureCoordinates [bridgeType, 3] * (Common.otherObjectsTextureCoordinates [bridgeType, 4] / 100f));
+				addSprite (n, bridgeType, -0.75f, offsetX, offsetY);
 			}
 			
 		}
@@ -323,16 +315,16 @@ public partial class GameController : MonoBehaviour {
 		// railings and the tree line.
 		for(int n = startSegmentIndex; n < startSegmentIndex + endIndex; n+= 3) {
 			
-			int type = Common.TYPE_LAMPPOST_1;
+			int lampType = Common.TYPE_LAMPPOST_1;
 			// Lamppost widths are scaled up by a fixed 10 percentage points and heights are not,
 			// so the lampposts are wider than their base scale.
-			int offsetX = (int) (Common.otherObjectsTextureCoordinates[type, 2] * ((Common.otherObjectsTextureCoordinates[type, 4] + 10) / 100.0f));
-			int offsetY = (int) (Common.otherObjectsTextureCoordinates[type, 3] * (Common.otherObjectsTextureCoordinates[type, 4] / 100.0f));
-			addSprite(n, type, 0.80f, offsetX, offsetY);
+			int offsetX = (int) (Common.otherObjectsTextureCoordinates[lampType, 2] * ((Common.otherObjectsTextureCoordinates[lampType, 4] + 10) / 100.0f));
+			int offsetY = (int) (Common.otherObjectsTextureCoordinates[lampType, 3] * (Common.otherObjectsTextureCoordinates[lampType, 4] / 100.0f));
+			addSprite(n, lampType, 0.80f, offsetX, offsetY);
 			
-			offsetX = (int) (Common.otherObjectsTextureCoordinates[type, 2] * ((Common.otherObjectsTextureCoordinates[type, 4] + 10) / 100.0f));
-			offsetY = (int) (Common.otherObjectsTextureCoordinates[type, 3] * (Common.otherObjectsTextureCoordinates[type, 4] / 100.0f));
-			addSprite(n, type, -0.80f, offsetX, offsetY);
+			offsetX = (int) (Common.otherObjectsTextureCoordinates[lampType, 2] * ((Common.otherObjectsTextureCoordinates[lampType, 4] + 10) / 100.0f));
+			offsetY = (int) (Common.otherObjectsTextureCoordinates[lampType, 3] * (Common.otherObjectsTextureCoordinates[lampType, 4] / 100.0f));
+			addSprite(n, lampType, -0.80f, offsetX, offsetY);
 		}
 	}
 }

@@ -466,6 +466,7 @@ public partial class GameController
 	}
 	
 	public static void pause() {
+		gamePaused = !gamePaused;
 	}
 	
 }

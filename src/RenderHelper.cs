@@ -572,7 +572,7 @@ public class RenderHelper  {
 	/// scale 1 at counter 12 to 5 at counter 0. Only types 0 to 3 set an atlas size, so other types
 	/// leave txtw and txth at zero.
 	/// </summary>
-	public void spriteEffect(float width, float height, float resolution, float scale, float destX, float destY, float roadWidth, SegmentType segment, Effects effect)
+	public void spriteEffect(float width, float height, float resolution, float scale, float destX, float destY, float roadWidth, SegmentType segment, GameController.Effects effect)
 	{
 		float w = effect.width * 20 * scale * width / 2 * (GameController.SPRITES_SCALE * roadWidth);
 		float h = effect.height * 20 * scale * width / 2 * (GameController.SPRITES_SCALE * roadWidth);
@@ -753,7 +753,7 @@ public class RenderHelper  {
 	/// This uses a fixed 231x170 px rectangle at (563, 489) on a 1024 atlas with pass 1. The block
 	/// is rotated by initialBlock.angle and raised by initialBlock.y.
 	/// </summary>
-	public void spriteInitialBlock(float width, float height, float resolution, float scale, float destX, float destY, float roadWidth, SegmentType segment, InitialBlocks initialBlock)
+	public void spriteInitialBlock(float width, float height, float resolution, float scale, float destX, float destY, float roadWidth, SegmentType segment, GameController.InitialBlocks initialBlock)
 	{
 		float w = 0f;
 		float h = 0f;
@@ -3292,9 +3292,9 @@ public class RenderHelper  {
 				rotation.eulerAngles = new Vector3(0,flipImage ? 180 : 0,0);
 				// The coin flies from (240, 70) to (40, 137) at a counter of 28, which is where
 				// renderConsumedCoin draws the HUD coin. Its scale shrinks from 1.2 to 0.2.
-				Matrix4x4 m11 = Matrix4x4.TRS(new Vector3(240f - 200*renderTutCounter/28f, 70+67f*renderTutCounter/28f, 0), rotation, new Vector3(1.2f-renderTutCounter/28f, 1.2f-renderTutCounter/28f , 1));
+				Matrix4x4 m12 = Matrix4x4.TRS(new Vector3(240f - 200*renderTutCounter/28f, 70+67f*renderTutCounter/28f, 0), rotation, new Vector3(1.2f-renderTutCounter/28f, 1.2f-renderTutCounter/28f , 1));
 
-				GL.MultMatrix (m11);
+				GL.MultMatrix (m12);
 				GL.Begin(GL.TRIANGLE_STRIP);
 				GL.Color(Color.white);
 				GL.TexCoord2 (texCoords[0],texCoords[1]);

@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+public class RoadTests
+{
+	private static List<OtherCars> linkedCars(GameController road)
+	{
+		var found = new List<OtherCars>();
+		foreach (SegmentType segment in road.segments)
+		{
+			for (OtherCars car = segment.cars; car != null; car = car.nextCarExist ? car.nextOtherCar : null)
+			{
+				Assert.Equal(segment.index, car.segmentIndex);
+				found.Add(car);
+			}
+		}
+		return found;
+	}
+
+	[Fact]
+	public void AMissionRoadHasSceneryCoinsBannersBlocksAndLinkedCars()
+	{
+		var engine = Harness.NewPlayer();
+		engine.missionButtons[0].onClick.Invoke();
+		GameController road = Harness.Run;
+
+		Assert.False(Game.isHomeScreenVisible);
+		Assert.Equal(1, Common.currentMode);
+		Assert.True(road.segments.Count >= 4000);
+		Assert.Equal(road.segments.Count * road.segmentLength, road.trackLength);
+		Assert.True(road.segments.Sum(s => s.sprites.Count) > road.segments.Count);
+		Assert.True(road.segments.Sum(s => s.coins.Count) > road.segments.Count / 10);
+		int banners = road.segments.Count(s => s.banner1Exist) + road.segments.Count(s => s.banner2Exist);
+		Assert.Equal(Common.MAX_FLAGS_PER_MAP, banners);
+		Assert.All(road.segments.Where(s => s.banner1Exist), s => Assert.Equal(2, s.banner1.type));
+		Assert.Equal(4, road.initialBlocksList.Count);
+		Assert.All(road.initialBlocksList, b => Assert.True(b.z > road.position + road.playerZ));
+		Assert.False(road.blocksBroken);
+
+		Assert.Equal(new[] { 0, 0, 0 }, road.cars.Take(3).Select(c => c.type));
+		Assert.DoesNotContain(0, road.cars.Skip(3).Select(c => c.type));
+		Assert.All(road.cars.Take(3), c => Assert.True(c.z > road.position + road.playerZ && c.speedCar < road.maxSpeed));
+		Assert.Equal(road.cars.Count, road.totalCars);
+		List<OtherCars> linked = linkedCars(road);
+		Assert.Equal(road.cars.Count, linked.Count);
+		Assert.Equal(road.cars.Count, linked.Distinct().Count());
+
+		engine.Frames(200);
+		linked = linkedCars(Harness.Run);
+		Assert.Equal(road.cars.Count, linked.Distinct().Count());
+		Assert.True(road.position > 0);
+	}
+
+	[Fact]
+	public void TheHomeScreenRoadIsAStraightWithSceneryAndTraffic()
+	{
+		Harness.NewPlayer();
+		GameController road = Harness.Run;
+		Assert.True(Game.isHomeScreenVisible);
+		Assert.Equal(300, road.segments.Count);
+		Assert.All(road.segments, s => Assert.Equal(0f, s.curve));
+		Assert.True(road.segments.Sum(s => s.sprites.Count) > 0);
+		Assert.Equal(0, road.segments.Sum(s => s.coins.Count));
+		Assert.Empty(road.initialBlocksList);
+		Assert.NotEmpty(road.cars);
+		Assert.All(road.cars, c => Assert.True(c.type >= 1 && c.offset <= 0.2f));
+	}
+
+	[Fact]
+	public void AnEndlessRunChasesItsConvictsAndTheHeadStartMovesThemAhead()
+	{
+		var engine = Harness.NewPlayer();
+		Common.starsBought = 10;
+		Game.car2 = true;
+		Game.currentCar = 11;
+		engine.homeScreenStartButton.onClick.Invoke();
+		GameController road = Harness.Run;
+		Assert.True(road.headStartOn);
+		Assert.Equal(Common.NUMBEROFCONVICTSINENDLESS, road.cars.TakeWhile(c => c.type == 0).Count());
+		Assert.All(road.cars.Take(Common.NUMBEROFCONVICTSINENDLESS),
+			c => Assert.True(c.z > Common.headStartSegmentCar[11] * road.segmentLength));
+	}
+}
