@@ -73,11 +73,13 @@ public partial class GameController
 		}
 
 		// A group of five coins in one lane every 40 segments gives a coin every 8 segments, more
-		// than any car burns.
+		// than any car burns. The tutorial's first coins come in the middle lane after its horn
+		// lesson at segment 72, so that its coin lesson follows.
 		float coinSize = 60;
-		for (int n = 20; n + 5 <= segmentCount; n += 40)
+		int firstCoin = Game.tutorialOn ? 80 : 20;
+		for (int n = firstCoin; n + 5 <= segmentCount; n += 40)
 		{
-			int lane = Common.rand.Next((int)lanes);
+			int lane = (n == firstCoin && Game.tutorialOn) ? (int)lanes / 2 : Common.rand.Next((int)lanes);
 			float offset = (2 * lane - (lanes - 1)) / lanes;
 			for (int i = 0; i < 5; i++)
 			{
@@ -124,20 +126,26 @@ public partial class GameController
 		if (!Game.isHomeScreenVisible)
 		{
 			int convicts = (Common.currentMode == MODE.CRUISE) ? Common.NUMBEROFCONVICTSINENDLESS : 3;
-			// With a head start the chase begins where the head start ends.
+			// With a head start the chase begins where the head start ends. In the tutorial the
+			// first convict waits just past its last lesson, at segment 108.
 			float chaseStart = position + playerZ + (headStartOn ? Common.headStartSegmentCar[Game.currentCar] * segmentLength : 0);
+			float firstConvict = Game.tutorialOn ? 115 * segmentLength : chaseStart + 10000;
 			for (int i = 0; i < convicts; i++)
 			{
-				addCar(0, chaseStart + 10000 + 6000 * i, Common.rand.Next(100) / 100f - 0.5f, maxSpeed * (0.7f + 0.05f * i));
+				addCar(0, firstConvict + 6000 * i, Common.rand.Next(100) / 100f - 0.5f, maxSpeed * (0.7f + 0.05f * i));
 			}
 		}
 
-		// Traffic keeps left of 0.2 on the home screen, where the menu covers the right.
+		// Traffic keeps left of 0.2 on the home screen, where the menu covers the right. In the
+		// tutorial the first car waits in the middle lane, in reach of its horn lesson at segment
+		// 72.
 		float right = Game.isHomeScreenVisible ? 0.2f : 0.7f;
-		for (int n = 30; n < segmentCount; n += 20 + Common.rand.Next(20))
+		int firstTraffic = (Game.tutorialOn && !Game.isHomeScreenVisible) ? 76 : 30;
+		for (int n = firstTraffic; n < segmentCount; n += 30 + Common.rand.Next(30))
 		{
-			int type = (Common.rand.Next(5) == 0) ? 1 : 2 + Common.rand.Next(2);
-			float offset = -0.7f + Common.rand.Next(100) / 100f * (right + 0.7f);
+			bool hornLesson = Game.tutorialOn && n == 76;
+			int type = hornLesson ? 2 : (Common.rand.Next(5) == 0) ? 1 : 2 + Common.rand.Next(2);
+			float offset = hornLesson ? 0 : -0.7f + Common.rand.Next(100) / 100f * (right + 0.7f);
 			addCar(type, n * segmentLength, offset, maxSpeed * (0.25f + Common.rand.Next(25) / 100f));
 		}
 		totalCars = cars.Count;

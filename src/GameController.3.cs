@@ -30,7 +30,7 @@ public partial class GameController
 			SegmentType oldSegment;
 			// The cached segment index is only trusted when the car is still in it or one segment
 			// ahead; car 0 always takes findSegment, and so does any car that jumped further.
-			if ((oCar.segmentIndex * segmentLength + segmentLength > oCar.z) && (n != 0))
+			if ((oCar.z >= oCar.segmentIndex * segmentLength && oCar.segmentIndex * segmentLength + segmentLength > oCar.z) && (n != 0))
 			{
 				oldSegment = segments[oCar.segmentIndex];
 			}
@@ -187,7 +187,7 @@ public partial class GameController
 
 			// The segment is worked out again after the move, with the same rule as before, so
 			// that a segment change can be detected below.
-			if ((n != 0) && (oCar.segmentIndex * segmentLength + segmentLength > oCar.z))
+			if ((n != 0) && (oCar.z >= oCar.segmentIndex * segmentLength && oCar.segmentIndex * segmentLength + segmentLength > oCar.z))
 			{
 				index = oldSegment;
 			}
@@ -438,7 +438,7 @@ public partial class GameController
 						oCar.z += 100000;
 						oCar.healthFactor=100;
 						// Check current segment
-						if ((n != 0) && (oCar.segmentIndex * segmentLength + segmentLength > oCar.z))
+						if ((n != 0) && (oCar.z >= oCar.segmentIndex * segmentLength && oCar.segmentIndex * segmentLength + segmentLength > oCar.z))
 						{
 							index = oldSegment;
 						}

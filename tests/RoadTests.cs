@@ -46,9 +46,16 @@ public class RoadTests
 		Assert.Equal(road.cars.Count, linked.Count);
 		Assert.Equal(road.cars.Count, linked.Distinct().Count());
 
-		engine.Frames(200);
-		linked = linkedCars(Harness.Run);
+		for (int i = 0; i < 6; i++)
+		{
+			road.coinsCollected = 100;
+			engine.Frames(100);
+		}
+		Assert.Same(road, Harness.Run);
+		linked = linkedCars(road);
 		Assert.Equal(road.cars.Count, linked.Distinct().Count());
+		// Cars that passed the end of the track are listed at its start again.
+		Assert.All(road.cars, c => Assert.Equal(road.findSegment(c.z).index, c.segmentIndex));
 		Assert.True(road.position > 0);
 	}
 
