@@ -139,6 +139,7 @@ public class RenderingEngine : MonoBehaviour
 
 	public void Start()
 	{
+		setDesignProjection();
 		Game.isHomeScreenVisible = true;
 		Game.currentTab = 0;
 		GameController.CreateGameControllerInstance(0);
@@ -280,11 +281,20 @@ public class RenderingEngine : MonoBehaviour
 			Game.isHomeScreenVisible = true;
 			GameController.CreateGameControllerInstance(0);
 		}
+		setDesignProjection();
 		Game.currentTab = tab;
 		if (tab != 5)
 		{
 			setTabButtonsActive(true);
 		}
+	}
+
+	/// <summary>The camera shows the 480x320 design screen, which a run's closing zoom changes.</summary>
+	private void setDesignProjection()
+	{
+		Camera.main.transform.position = new Vector3(240, 160, 0);
+		Camera.main.orthographicSize = 160;
+		Camera.main.projectionMatrix = Matrix4x4.Ortho(-240, 240, -160, 160, -10, 10);
 	}
 
 	private void setTabButtonsActive(bool active)

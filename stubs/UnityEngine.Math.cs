@@ -34,33 +34,25 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		public float x, y, z, w;
-		private Vector3 euler;
 
 		public static Quaternion identity => new Quaternion { w = 1f };
 
 		/// <summary>Rotates about z, then x, then y, as the engine does; angles in degrees.</summary>
 		public static Quaternion Euler(float x, float y, float z)
 		{
-			return FromEuler(new Vector3(x, y, z));
-		}
-
-		public Vector3 eulerAngles
-		{
-			get { return euler; }
-			set { this = FromEuler(value); }
-		}
-
-		private static Quaternion FromEuler(Vector3 e)
-		{
-			double hx = e.x * Math.PI / 360, hy = e.y * Math.PI / 360, hz = e.z * Math.PI / 360;
+			double hx = x * Math.PI / 360, hy = y * Math.PI / 360, hz = z * Math.PI / 360;
 			double cx = Math.Cos(hx), sx = Math.Sin(hx), cy = Math.Cos(hy), sy = Math.Sin(hy), cz = Math.Cos(hz), sz = Math.Sin(hz);
 			return new Quaternion {
 				w = (float)(cy * cx * cz + sy * sx * sz),
 				x = (float)(cy * sx * cz + sy * cx * sz),
 				y = (float)(sy * cx * cz - cy * sx * sz),
-				z = (float)(cy * cx * sz - sy * sx * cz),
-				euler = e
+				z = (float)(cy * cx * sz - sy * sx * cz)
 			};
+		}
+
+		public Vector3 eulerAngles
+		{
+			set { this = Euler(value.x, value.y, value.z); }
 		}
 	}
 

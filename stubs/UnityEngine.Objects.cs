@@ -88,7 +88,6 @@ namespace UnityEngine
 
 		public bool SetPass(int pass)
 		{
-			GL.material = this;
 			return true;
 		}
 	}
@@ -105,15 +104,12 @@ namespace UnityEngine
 
 		/// <summary>Vertices sent since the host last reset it.</summary>
 		public static int vertexCount;
-		public static Material material;
-		public static Color color;
-		public static Matrix4x4 modelMatrix = Matrix4x4.identity;
 
 		public static void Begin(int mode) { }
 		public static void End() { }
-		public static void Color(Color c) { color = c; }
+		public static void Color(Color c) { }
 		public static void TexCoord2(float x, float y) { }
-		public static void MultMatrix(Matrix4x4 m) { modelMatrix = m; }
+		public static void MultMatrix(Matrix4x4 m) { }
 
 		public static void Vertex3(float x, float y, float z) { vertexCount++; }
 	}

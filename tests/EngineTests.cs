@@ -107,6 +107,7 @@ public class EngineTests
 		Assert.NotSame(run, Harness.Run);
 		Assert.True(engine.rankTab.activeSelf);
 		Assert.True(engine.gameOverScreenReplayButton.gameObject.activeInHierarchy);
+		Assert.Equal(160f, Camera.main.orthographicSize);
 		Assert.False(engine.homeScreenStartButton.gameObject.activeSelf);
 		Assert.Contains("game_over", AudioSource.played);
 		Assert.Equal(1, Advertisement.shown);
