@@ -140,10 +140,11 @@ public partial class GameController
 		// tutorial the first car waits in the middle lane, in reach of its horn lesson at segment
 		// 72.
 		float right = Game.isHomeScreenVisible ? 0.2f : 0.7f;
-		int firstTraffic = (Game.tutorialOn && !Game.isHomeScreenVisible) ? 76 : 30;
+		bool tutorialRun = Game.tutorialOn && !Game.isHomeScreenVisible;
+		int firstTraffic = tutorialRun ? 76 : 30;
 		for (int n = firstTraffic; n < segmentCount; n += 30 + Common.rand.Next(30))
 		{
-			bool hornLesson = Game.tutorialOn && n == 76;
+			bool hornLesson = tutorialRun && n == firstTraffic;
 			int type = hornLesson ? 2 : (Common.rand.Next(5) == 0) ? 1 : 2 + Common.rand.Next(2);
 			float offset = hornLesson ? 0 : -0.7f + Common.rand.Next(100) / 100f * (right + 0.7f);
 			addCar(type, n * segmentLength, offset, maxSpeed * (0.25f + Common.rand.Next(25) / 100f));

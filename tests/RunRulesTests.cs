@@ -41,6 +41,33 @@ public class RunRulesTests
 	}
 
 	[Fact]
+	public void TheTutorialHoldsAtEachLessonUntilTouchedAndThenStaysOff()
+	{
+		var engine = Harness.NewPlayer(tutorial: true);
+		engine.homeScreenStartButton.onClick.Invoke();
+		GameController run = Harness.Run;
+		var lessons = new System.Collections.Generic.List<int>();
+		for (int i = 0; i < 40 && Game.tutorialOn; i++)
+		{
+			engine.Frames(20);
+			if (run.tutorialCounter == 70 || run.tutorialCounter == 90 || run.tutorialCounter == 120 || run.tutorialCounter == 150)
+			{
+				lessons.Add(run.tutorialCounter);
+				// The horn lesson takes a touch high on the screen, the others a low one.
+				engine.Touch(240, run.tutorialCounter == 90 ? 250 : 60, 1);
+				Input.touches = new[] { new Touch { position = new Vector2(240, 60), phase = TouchPhase.Ended } };
+				engine.Frames(1);
+				Input.touches = new Touch[0];
+			}
+		}
+		Assert.Equal(new[] { 70, 90, 120, 150 }, lessons);
+		Assert.False(Game.tutorialOn);
+		Assert.False(GameController.gameOver);
+		PlayerPrefs.Reload();
+		Assert.Equal(0, PlayerPrefs.GetInt("tutorial"));
+	}
+
+	[Fact]
 	public void CollectedCoinsRefillTheFuel()
 	{
 		var engine = Harness.NewPlayer();
