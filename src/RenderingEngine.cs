@@ -219,6 +219,7 @@ public class RenderingEngine : MonoBehaviour
 	{
 		if (pauseStatus && !Game.isHomeScreenVisible && !GameController.gamePaused)
 		{
+			Game.currentScore = (int)GameController.gameInstance.pointsScored;
 			GameController.pause();
 		}
 	}

@@ -171,6 +171,8 @@ public class EngineTests
 		engine.Frames(10);
 		Assert.Equal(position, Harness.Run.position);
 		Assert.Equal(new Vector3(5, 307, 0), engine.textCanvas[17].transform.position);
+		Assert.True(Harness.Run.pointsScored >= 1);
+		Assert.Equal("Score: " + (int)Harness.Run.pointsScored, engine.textCanvas[17].text);
 		engine.OnApplicationPause(false);
 		Assert.True(GameController.gamePaused);
 

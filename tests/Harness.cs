@@ -23,6 +23,7 @@ static class Harness
 		AudioSource.played.Clear();
 		UnityEngine.Advertisements.Advertisement.shown = 0;
 		Application.openedUrls.Clear();
+		HomeNativeScreen.lastCurrentScore = -1;
 		GameObject camera = new GameObject("Main Camera");
 		Camera.main = camera.AddComponent<Camera>();
 		RenderingEngine engine = camera.AddComponent<RenderingEngine>();
