@@ -313,7 +313,7 @@ public partial class GameController
 			}else if(speed < maxSpeed / 3.5)
 			{
 				speed = UtilInst.accelerate(speed,maxSpeed/10,dt);
-				speed = UtilInst.limit(accel,0,maxSpeed / 3.5f);
+				speed = UtilInst.limit(speed,0,maxSpeed / 3.5f);
 			}
 		}
 		else if(keySlower)
@@ -817,11 +817,11 @@ public partial class GameController
 						c = c.nextOtherCar;
 						continue;
 					}
-					numberOfCrashes++;
 					if(speed < c.speedCar && c.type != 0)
 					{
 						// if police car is stuck of the previous segment collision's occur between them.
 						if(UtilInst.overlap(playerX,playerW,(float)c.offset,carWidth, cw2 + extraDistance2)){
+							numberOfCrashes++;
 							if(c.type != 0)
 							{
 								speed = 0;

@@ -347,7 +347,7 @@ public partial class GameController
 			if (oCar.type >= 2)
 			{
 				oCar.timeSinceLastTilt++;
-				if (oCar.timeSinceLastTilt == 200 && oCar.tiltOn==0 && index.index>playerSegment.index+2)
+				if (oCar.timeSinceLastTilt >= 200 && oCar.tiltOn==0 && index.index>playerSegment.index+2)
 				{
 					oCar.tiltOn = Common.rand.Next(2) == 0 ? 1 : -1;
 					if (oCar.offset > 0.35f)
@@ -437,6 +437,8 @@ public partial class GameController
 						oCar.type = 0;
 						oCar.z += 100000;
 						oCar.healthFactor=100;
+						// The car is already listed in this frame's segment, so it is unlinked from there.
+						oldSegment = index;
 						// Check current segment
 						if ((n != 0) && (oCar.z >= oCar.segmentIndex * segmentLength && oCar.segmentIndex * segmentLength + segmentLength > oCar.z))
 						{
@@ -668,7 +670,7 @@ public partial class GameController
 				while (true)
 				{
 
-					float otherCarW = otherCarSizes[car.type, 0] * SPRITES_SCALE;
+					float otherCarW = otherCarSizes[otherCar.type, 0] * SPRITES_SCALE;
 					float addVal=0.6f;
 					if(otherCar.type==1)
 						addVal=0.6f;

@@ -152,8 +152,8 @@ public partial class GameController {
 		}
 
 
-		// The middle phase starts at the integer part of startSegmentIndex + endIndex * 0.2.
-		for (int i = (int)(startSegmentIndex + endIndex * 0.2f); i < startSegmentIndex + endIndex * 0.8f; i++) {
+		// The middle phase starts at the first segment past the fade-in, so none is laid out twice.
+		for (int i = (int)Math.Ceiling(startSegmentIndex + endIndex * 0.2f); i < startSegmentIndex + endIndex * 0.8f; i++) {
 			int o = Common.rand.Next (10);
 			// Colours are set to the scene values outright instead of being blended, so this phase
 			// is uniform whatever colour the segments had before.
@@ -215,7 +215,7 @@ public partial class GameController {
 
 		// The fade-out phase covers the last fifth of the stretch, up to but not including
 		// startSegmentIndex + endIndex.
-		for (int i = (int)(startSegmentIndex + endIndex * 0.8f); i < startSegmentIndex + endIndex; i++) {
+		for (int i = (int)Math.Ceiling(startSegmentIndex + endIndex * 0.8f); i < startSegmentIndex + endIndex; i++) {
 			var segment = segments [i];
 			// t has the same length as the fade-in phase, so both fades take the same number of
 			// segments.

@@ -159,7 +159,7 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 
 		// Middle 70% of the stretch. The colours here are the full palette and are set outright,
 		// not blended.
-		for (int i=(int)(startSegmentIndex + endIndex*0.1f); i < startSegmentIndex + endIndex*0.8f; ++i)
+		for (int i=(int)Math.Ceiling(startSegmentIndex + endIndex*0.1f); i < startSegmentIndex + endIndex*0.8f; ++i)
 		{
 			int randomNum = Common.rand.Next(10);
 			randomNum = Common.rand.Next(10);
@@ -275,9 +275,9 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 			segment.fogColor.b = globalColors[Game.currentMap, sceneType, 1].b;
 		}
 
-		// Fade-out over the last 20% of the stretch. It starts at the integer-truncated 80% mark,
-		// so it picks up exactly where the middle part stopped.
-		for (int i=startSegmentIndex + (int)(endIndex*0.8f); i < startSegmentIndex + endIndex; ++i)
+		// Fade-out over the last 20% of the stretch. It starts at the first segment past the 80%
+		// mark, so it picks up exactly where the middle part stopped.
+		for (int i=startSegmentIndex + (int)Math.Ceiling(endIndex*0.8f); i < startSegmentIndex + endIndex; ++i)
 		{
 
 			SegmentType segment = segments[i];

@@ -140,9 +140,9 @@ public partial class GameController {
             }
         }
 
-        // The start is truncated to an int, so it meets the fade-in loop's double bound without
+        // The start is rounded up to an int, so it meets the fade-in loop's double bound without
         // skipping a segment.
-        for (int n = (int)(startSegmentIndex + (endIndex * 0.1f)); n < startSegmentIndex + (endIndex * 0.8); n++) {
+        for (int n = (int)Math.Ceiling(startSegmentIndex + (endIndex * 0.1f)); n < startSegmentIndex + (endIndex * 0.8); n++) {
             rn = Common.rand.Next(10);
 
             // The rn drawn just above is overwritten here before it is used.
@@ -257,7 +257,7 @@ public partial class GameController {
         }
 
         // add ending grass color change
-        for (int n = (int)(startSegmentIndex + (endIndex * 0.8f)); n < startSegmentIndex + (endIndex); n++) {
+        for (int n = (int)Math.Ceiling(startSegmentIndex + (endIndex * 0.8f)); n < startSegmentIndex + (endIndex); n++) {
 
             int segmentColorArr = 0;
             // With endIndex = 200 the interval is 40, so segment start + 180 is halfway through

@@ -62,7 +62,7 @@ public partial class GameController{
 
 		// Full-forest section. Colours are set outright, and trees sit at both edges every
 		// segment, 1.2 to 3.18 units out.
-		for (int i = (int)(startSegmentIndex + endIndex * 0.2); i < startSegmentIndex + endIndex * 0.8; i++) {
+		for (int i = (int)Math.Ceiling(startSegmentIndex + endIndex * 0.2); i < startSegmentIndex + endIndex * 0.8; i++) {
 			int curNum = Common.rand.Next(10);
 			treeType = treeTypes [Common.rand.Next (2)];
 			int width = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4] + curNum) / 100.0f));
@@ -103,7 +103,7 @@ public partial class GameController{
 		// 1. Each colour therefore starts at the scene colour and returns to the segment's own
 		// colour at the end of the stretch. For example, with segmentLength 100, a segment 25 into
 		// this section keeps 25% of its own colour.
-		for (int i = (int)(startSegmentIndex + endIndex * 0.8f); i < startSegmentIndex + endIndex; i++) {
+		for (int i = (int)Math.Ceiling(startSegmentIndex + endIndex * 0.8f); i < startSegmentIndex + endIndex; i++) {
 			SegmentType segment = segments [i];
 			float segmentLength = endIndex * 0.2f;
 			bool dark = Math.Floor (i / rumbleLength) % 2 == 0;
@@ -169,7 +169,7 @@ public partial class GameController{
 					curNum = Common.rand.Next (10);
 					width = (int)(Common.otherObjectsTextureCoordinates [type, 2] * ((Common.otherObjectsTextureCoordinates [type, 4] + curNum) / 100.0f));
 					height = (int)(Common.otherObjectsTextureCoordinates [type, 3] * ((Common.otherObjectsTextureCoordinates [type, 4] + curNum) / 100.0f));
-					addSprite (i + j * 10, type, Common.rand.Next (2) != 0 ? -1.1f : 1.1f, width, height);
+					addSprite (i + (j + 1) * 10, type, Common.rand.Next (2) != 0 ? -1.1f : 1.1f, width, height);
 				}
 			}
 		}

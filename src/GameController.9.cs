@@ -57,14 +57,14 @@ public partial class GameController : MonoBehaviour {
 		}
 		// Phase 2: grass, fog and water fade in over 13% of the stretch, and bridge railings
 		// begin.
-		for (int n = (int) (startSegmentIndex + endIndex * 0.2); n < startSegmentIndex + endIndex * 0.33; n++){
+		for (int n = (int) Math.Ceiling(startSegmentIndex + endIndex * 0.2); n < startSegmentIndex + endIndex * 0.33; n++){
 			
 			SegmentType segment = segments [n];
 			
 			float segmentCountRandomRange = endIndex * 0.13f;
 			bool isColoured = ((Math.Floor (n / rumbleLength) % 2 != 0) ? false : true);
 			
-			// Skips the first segment of the phase, where the alpha ramp would be 0.
+			// Skips a segment at exactly 20%, where the alpha ramp would be 0.
 			if (n > startSegmentIndex + endIndex * 0.2f) {
 				if (isColoured) {
 					segment.grassColor.r = globalColors[Game.currentMap, sceneType, 1].r;
@@ -91,12 +91,11 @@ public partial class GameController : MonoBehaviour {
 			segment.skyTopColor.b = globalColors[Game.currentMap, sceneType, 3].b;
 
 			if (n > startSegmentIndex + endIndex * 0.2f) {
-				// Here t uses (n - start) over 0.13 * endIndex, which is already above 1 in this
-				// phase. That value is kept as written because it decides how quickly the fog
-				// reaches the river colour.
-				segment.fogColor.r += (globalColors[Game.currentMap, sceneType, 1].r - segment.fogColor.r) * (n - startSegmentIndex) / segmentCountRandomRange;
-				segment.fogColor.g += (globalColors[Game.currentMap, sceneType, 1].g - segment.fogColor.g) * (n - startSegmentIndex) / segmentCountRandomRange;
-				segment.fogColor.b += (globalColors[Game.currentMap, sceneType, 1].b - segment.fogColor.b) * (n - startSegmentIndex) / segmentCountRandomRange;
+				// Here t uses the same 0–1 ramp as the alpha, so the fog blends toward the river
+				// colour without passing it.
+				segment.fogColor.r += (globalColors[Game.currentMap, sceneType, 1].r - segment.fogColor.r) * (n - startSegmentIndex - endIndex * 0.2f) / segmentCountRandomRange;
+				segment.fogColor.g += (globalColors[Game.currentMap, sceneType, 1].g - segment.fogColor.g) * (n - startSegmentIndex - endIndex * 0.2f) / segmentCountRandomRange;
+				segment.fogColor.b += (globalColors[Game.currentMap, sceneType, 1].b - segment.fogColor.b) * (n - startSegmentIndex - endIndex * 0.2f) / segmentCountRandomRange;
 				if (n > startSegmentIndex + endIndex * 0.2f) {
 				segment.fogColor.a = (n - startSegmentIndex - endIndex * 0.2f) / (0.13f * endIndex);
 				}
@@ -125,7 +124,7 @@ public partial class GameController : MonoBehaviour {
 		}
 		// Phase 3: the river at full strength. Every colour is set absolutely, and the sky alpha
 		// and water alpha are pinned at 1 so that nothing left over from the fade-in shows.
-		for (int n = (int) (startSegmentIndex + endIndex * 0.33); n < startSegmentIndex + endIndex * 0.66; n++){
+		for (int n = (int) Math.Ceiling(startSegmentIndex + endIndex * 0.33); n < startSegmentIndex + endIndex * 0.66; n++){
 			
 			SegmentType segment = segments [n];
 			
@@ -170,7 +169,7 @@ public partial class GameController : MonoBehaviour {
 		}
 		// Phase 4: the mirror of phase 2. Grass, fog and water alpha ramp back down from 1 toward
 		// 0, and the railings continue.
-		for (int n = (int) (startSegmentIndex + endIndex * 0.66f); n < startSegmentIndex + endIndex * 0.79; n++){
+		for (int n = (int) Math.Ceiling(startSegmentIndex + endIndex * 0.66f); n < startSegmentIndex + endIndex * 0.79; n++){
 			
 			SegmentType segment = segments [n];
 			
@@ -194,20 +193,20 @@ public partial class GameController : MonoBehaviour {
 				}
 			}
 			// This is a blend from the river sky colour back toward the segment's own colour, with
-			// t = (n - start - 0.8 * endIndex) / range. t is 0 at 80% of the stretch, where the
-			// colour equals the river colour. Before that point t is negative.
-			segment.skyBottomColor.r = globalColors[Game.currentMap, sceneType, 2].r + (segment.skyBottomColor.r - globalColors[Game.currentMap, sceneType, 2].r) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-			segment.skyBottomColor.g = globalColors[Game.currentMap, sceneType, 2].g + (segment.skyBottomColor.g - globalColors[Game.currentMap, sceneType, 2].g) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-			segment.skyBottomColor.b = globalColors[Game.currentMap, sceneType, 2].b + (segment.skyBottomColor.b - globalColors[Game.currentMap, sceneType, 2].b) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			// t = (n - start - 0.8 * endIndex) / range. t is held at 0 up to 80% of the stretch,
+			// where the colour equals the river colour.
+			segment.skyBottomColor.r = globalColors[Game.currentMap, sceneType, 2].r + (segment.skyBottomColor.r - globalColors[Game.currentMap, sceneType, 2].r) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyBottomColor.g = globalColors[Game.currentMap, sceneType, 2].g + (segment.skyBottomColor.g - globalColors[Game.currentMap, sceneType, 2].g) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyBottomColor.b = globalColors[Game.currentMap, sceneType, 2].b + (segment.skyBottomColor.b - globalColors[Game.currentMap, sceneType, 2].b) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
 			
-			segment.skyTopColor.r = globalColors[Game.currentMap, sceneType, 3].r + (segment.skyTopColor.r - globalColors[Game.currentMap, sceneType, 3].r) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-			segment.skyTopColor.g = globalColors[Game.currentMap, sceneType, 3].g + (segment.skyTopColor.g - globalColors[Game.currentMap, sceneType, 3].g) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-			segment.skyTopColor.b = globalColors[Game.currentMap, sceneType, 3].b + (segment.skyTopColor.b - globalColors[Game.currentMap, sceneType, 3].b) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyTopColor.r = globalColors[Game.currentMap, sceneType, 3].r + (segment.skyTopColor.r - globalColors[Game.currentMap, sceneType, 3].r) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyTopColor.g = globalColors[Game.currentMap, sceneType, 3].g + (segment.skyTopColor.g - globalColors[Game.currentMap, sceneType, 3].g) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyTopColor.b = globalColors[Game.currentMap, sceneType, 3].b + (segment.skyTopColor.b - globalColors[Game.currentMap, sceneType, 3].b) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
 			
 			if (n < startSegmentIndex + endIndex * 0.79) {
-				segment.fogColor.r = globalColors[Game.currentMap, sceneType, 1].r + (segment.fogColor.r - globalColors[Game.currentMap, sceneType, 1].r) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-				segment.fogColor.g = globalColors[Game.currentMap, sceneType, 1].g + (segment.fogColor.g - globalColors[Game.currentMap, sceneType, 1].g) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-				segment.fogColor.b = globalColors[Game.currentMap, sceneType, 1].b + (segment.fogColor.b - globalColors[Game.currentMap, sceneType, 1].b) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+				segment.fogColor.r = globalColors[Game.currentMap, sceneType, 1].r + (segment.fogColor.r - globalColors[Game.currentMap, sceneType, 1].r) * (n - startSegmentIndex - endIndex * 0.66f) / segmentCountRandomRange;
+				segment.fogColor.g = globalColors[Game.currentMap, sceneType, 1].g + (segment.fogColor.g - globalColors[Game.currentMap, sceneType, 1].g) * (n - startSegmentIndex - endIndex * 0.66f) / segmentCountRandomRange;
+				segment.fogColor.b = globalColors[Game.currentMap, sceneType, 1].b + (segment.fogColor.b - globalColors[Game.currentMap, sceneType, 1].b) * (n - startSegmentIndex - endIndex * 0.66f) / segmentCountRandomRange;
 				segment.fogColor.a = (startSegmentIndex + endIndex * 0.79f - n) / (0.13f * endIndex);
 			}
 			
@@ -230,7 +229,7 @@ public partial class GameController : MonoBehaviour {
 		}
 		// Phase 5: the sky blends back over the last 21% of the stretch, and trees line the exit
 		// as they do the approach.
-		for (int n = (int) (startSegmentIndex + endIndex * 0.79); n < startSegmentIndex + endIndex; n++){
+		for (int n = (int) Math.Ceiling(startSegmentIndex + endIndex * 0.79); n < startSegmentIndex + endIndex; n++){
 			
 			SegmentType segment = segments [n];
 			
@@ -239,13 +238,13 @@ public partial class GameController : MonoBehaviour {
 			float segmentCountRandomRange = endIndex * 0.21f;
 			bool isColoured = ((Math.Floor (n / rumbleLength) % 2 != 0) ? false : true);
 			
-			segment.skyBottomColor.r = globalColors[Game.currentMap, sceneType, 2].r + (segment.skyBottomColor.r - globalColors[Game.currentMap, sceneType, 2].r) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-			segment.skyBottomColor.g = globalColors[Game.currentMap, sceneType, 2].g + (segment.skyBottomColor.g - globalColors[Game.currentMap, sceneType, 2].g) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-			segment.skyBottomColor.b = globalColors[Game.currentMap, sceneType, 2].b + (segment.skyBottomColor.b - globalColors[Game.currentMap, sceneType, 2].b) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyBottomColor.r = globalColors[Game.currentMap, sceneType, 2].r + (segment.skyBottomColor.r - globalColors[Game.currentMap, sceneType, 2].r) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyBottomColor.g = globalColors[Game.currentMap, sceneType, 2].g + (segment.skyBottomColor.g - globalColors[Game.currentMap, sceneType, 2].g) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyBottomColor.b = globalColors[Game.currentMap, sceneType, 2].b + (segment.skyBottomColor.b - globalColors[Game.currentMap, sceneType, 2].b) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
 			
-			segment.skyTopColor.r = globalColors[Game.currentMap, sceneType, 3].r + (segment.skyTopColor.r - globalColors[Game.currentMap, sceneType, 3].r) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-			segment.skyTopColor.g = globalColors[Game.currentMap, sceneType, 3].g + (segment.skyTopColor.g - globalColors[Game.currentMap, sceneType, 3].g) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
-			segment.skyTopColor.b = globalColors[Game.currentMap, sceneType, 3].b + (segment.skyTopColor.b - globalColors[Game.currentMap, sceneType, 3].b) * (n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyTopColor.r = globalColors[Game.currentMap, sceneType, 3].r + (segment.skyTopColor.r - globalColors[Game.currentMap, sceneType, 3].r) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyTopColor.g = globalColors[Game.currentMap, sceneType, 3].g + (segment.skyTopColor.g - globalColors[Game.currentMap, sceneType, 3].g) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
+			segment.skyTopColor.b = globalColors[Game.currentMap, sceneType, 3].b + (segment.skyTopColor.b - globalColors[Game.currentMap, sceneType, 3].b) * Mathf.Max(0f, n - startSegmentIndex - endIndex * 0.8f) / segmentCountRandomRange;
 						
 			int rand = Common.rand.Next (10);
 			// type here is the method parameter, the same tree type as in phase 1. The only bridge
@@ -262,7 +261,7 @@ public partial class GameController : MonoBehaviour {
 			// Only the first nine segments of the phase are covered here. They get four more tree
 			// rows on each side, at about ±3.25, ±5.65, ±7.05 and ±9.45, and one more at ±13.45,
 			// which makes a dense band where the road leaves the river.
-			if (n <= (int) (startSegmentIndex + endIndex * 0.79) + 8) {
+			if (n <= (int) Math.Ceiling(startSegmentIndex + endIndex * 0.79) + 8) {
 				// rand is reused from the previous pair, so each left/right pair in this band
 				// shares one size jitter.
 				offsetX = (int) (Common.otherObjectsTextureCoordinates [type, 2] * ((Common.otherObjectsTextureCoordinates [type, 4] + rand) / 100.0f));

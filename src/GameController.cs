@@ -410,14 +410,13 @@ public partial class GameController
 			lastYTilt = -1.0f;
 		}
 		
-		// Only the dead-zone branch clears the flags, so a swing from left to right leaves keyLeft
-		// still set until the tilt comes back inside ±0.07.
+		// Each side clears the other's flag, so a swing from left to right never leaves both set.
 		if (lastYTilt < -0.07) {
 			keyLeft = true;
-			
+			keyRight = false;
 		} else if (lastYTilt > 0.07) {
 			keyRight = true;
-			
+			keyLeft = false;
 		} else {
 			keyLeft = false;
 			keyRight = false;

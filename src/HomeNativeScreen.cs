@@ -901,8 +901,9 @@ public class HomeNativeScreen
         
         
 		
-		// The cache key here is hundredths of a mile, so a change in the second decimal rewrites
-		// the text. The endless and stats screens key the same field on whole units.
+		// The cache keys here are hundredths, so a change in the second decimal rewrites the text.
+		// The endless and stats screens key the same fields on whole units, and each screen
+		// rewrites the best score when the slot holds another screen's label.
 		if (lastCurrentScore != (int)(Game.currentScore * 100))
 		{
 			lastCurrentScoreStr = "Miles: " + Game.currentScore.ToString("0.00");
@@ -911,10 +912,10 @@ public class HomeNativeScreen
 		}
 		RenderingEngine.rdrEngine.textCanvas[17].transform.position = new Vector3(209 * Screen.width / 480, 155 * Screen.height / 320, 0.0f);                 
 		RenderingEngine.rdrEngine.textCanvas[17].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
-		if (lastBestScore != (int)Game.bestScore[Common.currentMode])
+		if (lastBestScore != (int)(Game.bestScore[Common.currentMode] * 100) || !lastBestScoreStr.StartsWith("Best Score: "))
 		{
 			lastBestScoreStr = "Best Score: " + Game.bestScore[Common.currentMode].ToString("0.00");
-			lastBestScore = (int)Game.bestScore[Common.currentMode];
+			lastBestScore = (int)(Game.bestScore[Common.currentMode] * 100);
 			RenderingEngine.rdrEngine.textCanvas[18].text = lastBestScoreStr;
 		}
         RenderingEngine.rdrEngine.textCanvas[18].transform.position = new Vector3(185 * Screen.width / 480, 139 * Screen.height / 320, 0.0f);                 
@@ -1216,7 +1217,7 @@ public class HomeNativeScreen
         RenderingEngine.rdrEngine.textCanvas[17].transform.position = new Vector3(128 * Screen.width / 480, 285 * Screen.height / 320, 0.0f);                 
         RenderingEngine.rdrEngine.textCanvas[17].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
 			
-		if (lastBestScore != (int)Game.bestScore[Common.currentMode])
+		if (lastBestScore != (int)Game.bestScore[Common.currentMode] || !lastBestScoreStr.StartsWith("Best Score: "))
 		{
 			lastBestScoreStr = "Best Score: " + Game.bestScore[Common.currentMode].ToString("0.00");
 			lastBestScore = (int)Game.bestScore[Common.currentMode];
@@ -1769,7 +1770,7 @@ public class HomeNativeScreen
 		}
         RenderingEngine.rdrEngine.textCanvas[17].transform.position = new Vector3(5 * Screen.width / 480, 307 * Screen.height / 320, 0.0f);                 
 		
-		if (lastBestScore != (int)Game.bestScore[Common.currentMode])
+		if (lastBestScore != (int)Game.bestScore[Common.currentMode] || !lastBestScoreStr.StartsWith("Best: "))
 		{
 			lastBestScoreStr = "Best: " + Game.bestScore[Common.currentMode].ToString("0.00");
 			lastBestScore = (int)Game.bestScore[Common.currentMode];
@@ -1783,7 +1784,7 @@ public class HomeNativeScreen
 		setVerticess(-7.0f, -7.0f, -2.5f, 7.0f, -7.0f, -2.5f, -7.0f, 7.0f, -2.5f, 7.0f, 7.0f, -2.5f);
 		float texSize = 1024.0f;
 		float texSize1 = 1024.0f;
-		setTexCoords(102.0f / texSize, (texSize1 - 169.0f) / texSize1, 144.0f / texSize, (texSize1 - 169.0f + 9.0f) / texSize1, 102.0f / texSize, (texSize1 - 169.0f + 51.0f) / texSize1, 144.0f / texSize, (texSize1 - 169.0f + 51.0f) / texSize1);
+		setTexCoords(102.0f / texSize, (texSize1 - 169.0f) / texSize1, 144.0f / texSize, (texSize1 - 169.0f) / texSize1, 102.0f / texSize, (texSize1 - 169.0f + 51.0f) / texSize1, 144.0f / texSize, (texSize1 - 169.0f + 51.0f) / texSize1);
 		setTranslate(440.0f, 312.0f, 0.0f);
 		setScale(1.0f, 1.0f, 1.0f);
 		vectorRotate.x = 0.0f;
@@ -1831,7 +1832,7 @@ public class HomeNativeScreen
 
 		// Outside counter values 20 to 39 the label rests at 15 degrees.
 		float angle = 15;
-		float speed = 0.25f;
+		float speed = 2.0f;
 		if (renderAnimCounter >= 20 && renderAnimCounter < 25)
 		{
 			angle = 15 + speed * (renderAnimCounter - 19);

@@ -519,7 +519,7 @@ public class RenderHelper  {
 		texCoords [7] = 0f + sourceY / txth;
 
 
-		float siz = consumed != 0 ? (1 - consumed / 10) * 2 : 1;
+		float siz = consumed != 0 ? (1 - consumed / 10f) * 2 : 1;
 		vectorRotate.x = 0;
 		vectorRotate.y = rotation1;
 		vectorRotate.z = 0;
@@ -3307,9 +3307,6 @@ public class RenderHelper  {
 				GL.Vertex3 (vertices[3].x,vertices[3].y,0f);
 				GL.End ();
 
-			if(renderTutCounter++>=28) {
-				renderTutCounter = 0;
-			}
 			if(renderTutCounter++>=28) {
 				renderTutCounter = 0;
 			}

@@ -87,6 +87,8 @@ public class EngineTests
 		Input.acceleration = new Vector3(0, -0.5f, 0);
 		engine.Frames(25);
 		Assert.True(Harness.Run.playerX < -0.1f);
+		Assert.True(Harness.Run.keyLeft);
+		Assert.False(Harness.Run.keyRight);
 	}
 
 	[Fact]
@@ -193,10 +195,17 @@ public class EngineTests
 		Assert.Equal(1, Common.currentMode);
 		Assert.Equal(3, Harness.Run.cars.TakeWhile(c => c.type == 0).Count());
 
+		// The pause pop-up labels the best score too; the result tab puts back its own label.
+		Game.bestScore[1] = 100000;
+		engine.OnApplicationPause(true);
+		engine.Frames(1);
+		Assert.StartsWith("Best: ", engine.textCanvas[18].text);
+		engine.Touch(240, 60, 1);
 		Harness.Run.robbersCaught = 2;
 		Harness.Run.coinsCollected = -1000;
 		engine.Frames(60);
 		Assert.Equal(5, Game.currentTab);
+		Assert.StartsWith("Best Score: ", engine.textCanvas[18].text);
 		Assert.Equal(2, Common.starsCollected[1]);
 		Assert.Equal(2, GameController.starsEarned);
 		Assert.True(engine.gameOverScreenNextButton.gameObject.activeInHierarchy);

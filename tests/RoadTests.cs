@@ -4,7 +4,7 @@ using Xunit;
 
 public class RoadTests
 {
-	private static List<OtherCars> linkedCars(GameController road)
+	internal static List<OtherCars> linkedCars(GameController road)
 	{
 		var found = new List<OtherCars>();
 		foreach (SegmentType segment in road.segments)
@@ -57,6 +57,26 @@ public class RoadTests
 		// Cars that passed the end of the track are listed at its start again.
 		Assert.All(road.cars, c => Assert.Equal(road.findSegment(c.z).index, c.segmentIndex));
 		Assert.True(road.position > 0);
+	}
+
+	[Fact]
+	public void ARiverFadesItsFogFromTheRoadsColourToTheRiversAndBack()
+	{
+		// A stretch is a river one time in five, so a road seldom has none; then another is built.
+		for (int i = 0; i < 20 && (i == 0 || GameController.numberOfRiverMaps == 0); i++)
+		{
+			Harness.NewPlayer().missionButtons[0].onClick.Invoke();
+		}
+		GameController road = Harness.Run;
+		Assert.True(GameController.numberOfRiverMaps > 0);
+		UnityEngine.Color own = GameController.globalColors[Game.currentMap, 0, 1];
+		UnityEngine.Color river = GameController.globalColors[Game.currentMap, 1, 1];
+		for (int n = GameController.startEndOfRiverMap[0]; n < GameController.startEndOfRiverMap[1]; n++)
+		{
+			UnityEngine.Color fog = road.segments[n].fogColor;
+			Assert.InRange(fog.r, System.Math.Min(own.r, river.r) - 0.001f, System.Math.Max(own.r, river.r) + 0.001f);
+			Assert.InRange(fog.b, System.Math.Min(own.b, river.b) - 0.001f, System.Math.Max(own.b, river.b) + 0.001f);
+		}
 	}
 
 	[Fact]

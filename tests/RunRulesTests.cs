@@ -18,6 +18,8 @@ public class RunRulesTests
 		engine.Frames(1);
 		GameController run = Harness.Run;
 		OtherCars convict = run.cars[0];
+		// At the end of its segment, so that it is caught on the frame it moves into the next.
+		convict.z = (convict.segmentIndex + 1) * run.segmentLength - 1;
 		float z = convict.z;
 		overtake(run, convict);
 		engine.Frames(1);
@@ -25,6 +27,7 @@ public class RunRulesTests
 		Assert.Equal(0, convict.type);
 		Assert.True(convict.z > z + 90000);
 		Assert.False(GameController.gameOver);
+		Assert.Equal(run.cars.Count, RoadTests.linkedCars(run).Distinct().Count());
 
 		engine = Harness.NewPlayer();
 		engine.missionButtons[0].onClick.Invoke();
