@@ -231,18 +231,3 @@ public partial class GameController {
 		GL.End();
 	}
 }
-
-/// <summary>
-/// Groups the three texture regions for the background layers, as stored by the constructor.
-/// </summary>
-public class BACKGROUND_DEF {
-	public RECT_DEF background;
-	public RECT_DEF middle;
-	public RECT_DEF cloud;
-	
-	public BACKGROUND_DEF(RECT_DEF bg, RECT_DEF md, RECT_DEF cl) {
-		background = bg;
-		middle = md;
-		cloud = cl;
-	}
-}
