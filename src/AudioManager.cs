@@ -60,7 +60,7 @@ public class AudioManager : MonoBehaviour
 	}
 
 	/// <summary>Stops the sounds of a run.</summary>
-	public void StopGameplaySTK()
+	public void StopGameplaySounds()
 	{
 		foreach (AudioSource s in new AudioSource[] { accelaration, brakes, crash_front, fuel_low, horn, police, skid, skid_long })
 		{

@@ -62,7 +62,7 @@ public partial class GameController {
 
 			o = Common.rand.Next (10);
 			// tự động thêm tường bên trái
-			var tt = treeTypes [Common.rand.Next (3)];
+			var treeType = treeTypes [Common.rand.Next (3)];
 			// Scales the base texture values by (column 4 + o) percent, where o is 0 to 9. For
 			// example, a column 4 value of 80 and o = 5 give 85%, so a column 2 value of 200
 			// becomes 170 after truncation to int.
@@ -71,70 +71,70 @@ public partial class GameController {
 			// Shifts the sprite to a random nearby segment index, so sprites are not placed one
 			// per segment in lockstep. The lateral offset is -1.85 minus up to 1.485, which puts
 			// the sprite between about -1.85 and -3.34.
-			addSprite (i + UtilInst.randomInt (0, 5), tt, -1.85f - Common.rand.Next (100) / 100f * 1.5f, textureIndex, textureLength);
+			addSprite (i + UtilInst.randomInt (0, 5), treeType, -1.85f - Common.rand.Next (100) / 100f * 1.5f, textureIndex, textureLength);
 			// tự động thêm tường bên phải
 			o = Common.rand.Next (10);
-			tt = treeTypes [Common.rand.Next (3)];
+			treeType = treeTypes [Common.rand.Next (3)];
 			textureIndex = (int)(Common.otherObjectsTextureCoordinates [type, 2] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
 			textureLength = (int)(Common.otherObjectsTextureCoordinates [type, 3] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
 			// This is the mirror of the left placement, between about 1.85 and 3.34.
-			addSprite (i + UtilInst.randomInt (0, 5), tt, 1.85f + Common.rand.Next (100) / 100f * 1.5f, textureIndex, textureLength);
+			addSprite (i + UtilInst.randomInt (0, 5), treeType, 1.85f + Common.rand.Next (100) / 100f * 1.5f, textureIndex, textureLength);
 
 			// Only the first nine segments of the stretch (offsets 0 to 8) get the extra outer
 			// rows. Those rows sit at ±3.25, ±5.65, ±7.05, ±9.45 and ±13.45, each with up to 1.98
 			// more spread outward.
 			if (i <= startSegmentIndex + 8) {
-				tt = treeTypes [Common.rand.Next (3)];
+				treeType = treeTypes [Common.rand.Next (3)];
 				textureIndex = (int)(Common.otherObjectsTextureCoordinates [type, 2] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
 				textureLength = (int)(Common.otherObjectsTextureCoordinates [type, 3] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, -3.25f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, -3.25f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 				o = Common.rand.Next (10);
-				tt = treeTypes [Common.rand.Next (3)];
+				treeType = treeTypes [Common.rand.Next (3)];
 				textureIndex = (int)(Common.otherObjectsTextureCoordinates [type, 2] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
 				textureLength = (int)(Common.otherObjectsTextureCoordinates [type, 3] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, 3.25f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, 3.25f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 
-				tt = treeTypes [Common.rand.Next (3)];
+				treeType = treeTypes [Common.rand.Next (3)];
 				textureIndex = (int)(Common.otherObjectsTextureCoordinates [type, 2] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
 				textureLength = (int)(Common.otherObjectsTextureCoordinates [type, 3] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, -5.65f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, -5.65f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 				o = Common.rand.Next (10);
-				tt = treeTypes [Common.rand.Next (3)];
+				treeType = treeTypes [Common.rand.Next (3)];
 				textureIndex = (int)(Common.otherObjectsTextureCoordinates [type, 2] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
 				textureLength = (int)(Common.otherObjectsTextureCoordinates [type, 3] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, 5.65f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, 5.65f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 
-				tt = treeTypes [Common.rand.Next (3)];
+				treeType = treeTypes [Common.rand.Next (3)];
 				textureIndex = (int)(Common.otherObjectsTextureCoordinates [type, 2] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
 				textureLength = (int)(Common.otherObjectsTextureCoordinates [type, 3] * ((Common.otherObjectsTextureCoordinates [type, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, -7.05f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, -7.05f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 				o = Common.rand.Next (10);
-				tt = treeTypes [Common.rand.Next (3)];
-				// From here on, the texture size is read from the row of the chosen type tt rather
+				treeType = treeTypes [Common.rand.Next (3)];
+				// From here on, the texture size is read from the row of the chosen type treeType rather
 				// than from type.
-				textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, 7.05f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, 7.05f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 
-				tt = treeTypes [Common.rand.Next (3)];
-				textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, -9.45f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				treeType = treeTypes [Common.rand.Next (3)];
+				textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, -9.45f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 				o = Common.rand.Next (10);
-				tt = treeTypes [Common.rand.Next (3)];
-				textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, 9.45f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				treeType = treeTypes [Common.rand.Next (3)];
+				textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, 9.45f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 
-				tt = treeTypes [Common.rand.Next (3)];
-				textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, -13.45f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				treeType = treeTypes [Common.rand.Next (3)];
+				textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, -13.45f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 				o = Common.rand.Next (10);
-				tt = treeTypes [Common.rand.Next (3)];
-				textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, 13.45f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				treeType = treeTypes [Common.rand.Next (3)];
+				textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, 13.45f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 			}
 
 			// On even absolute segment indices, a type sprite is placed on each side at ±1.3,
@@ -249,19 +249,19 @@ public partial class GameController {
 			segment.fogColor.b = globalColors [Game.currentMap, sceneType, 1].b + (segment.fogColor.b - globalColors [Game.currentMap, sceneType, 1].b) * (i - startSegmentIndex - endIndex * 0.8f) / t;
 
 			// From here, the roadside sprites take their texture size from the chosen tree type
-			// tt.
+			// treeType.
 			int o = Common.rand.Next (10);
 			// tự động thêm tường bên trái
-			var tt = treeTypes [Common.rand.Next (3)];
-			var textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-			var textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-			addSprite (i + UtilInst.randomInt (0, 5), tt, -1.85f - Common.rand.Next (100) / 100f * 1.5f, textureIndex, textureLength);
+			var treeType = treeTypes [Common.rand.Next (3)];
+			var textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+			var textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+			addSprite (i + UtilInst.randomInt (0, 5), treeType, -1.85f - Common.rand.Next (100) / 100f * 1.5f, textureIndex, textureLength);
 			// tự động thêm tường bên phải
 			o = Common.rand.Next (10);
-			tt = treeTypes [Common.rand.Next (3)];
-			textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-			textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-			addSprite (i + UtilInst.randomInt (0, 5), tt, 1.85f + Common.rand.Next (100) / 100f * 1.5f, textureIndex, textureLength);
+			treeType = treeTypes [Common.rand.Next (3)];
+			textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+			textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+			addSprite (i + UtilInst.randomInt (0, 5), treeType, 1.85f + Common.rand.Next (100) / 100f * 1.5f, textureIndex, textureLength);
 
 			// Here o is drawn fresh for each lamp, unlike in the middle phase.
 			if (i % 2 == 0) { // đèn
@@ -281,25 +281,25 @@ public partial class GameController {
 			// early keeps these rows from crowding the last segments.
 			if (i <= startSegmentIndex + endIndex - 8) {
 				o = Common.rand.Next (10);
-				tt = treeTypes [Common.rand.Next (3)];
-				textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, -3.25f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				treeType = treeTypes [Common.rand.Next (3)];
+				textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, -3.25f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 				o = Common.rand.Next (10);
-				tt = treeTypes [Common.rand.Next (3)];
-				textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, 3.25f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				treeType = treeTypes [Common.rand.Next (3)];
+				textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, 3.25f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 
-				tt = treeTypes [Common.rand.Next (3)];
-				textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, -5.65f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				treeType = treeTypes [Common.rand.Next (3)];
+				textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, -5.65f - Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 				o = Common.rand.Next (10);
-				tt = treeTypes [Common.rand.Next (3)];
-				textureIndex = (int)(Common.otherObjectsTextureCoordinates [tt, 2] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				textureLength = (int)(Common.otherObjectsTextureCoordinates [tt, 3] * ((Common.otherObjectsTextureCoordinates [tt, 4] + o) / 100f));
-				addSprite (i + UtilInst.randomInt (0, 5), tt, 5.65f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
+				treeType = treeTypes [Common.rand.Next (3)];
+				textureIndex = (int)(Common.otherObjectsTextureCoordinates [treeType, 2] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				textureLength = (int)(Common.otherObjectsTextureCoordinates [treeType, 3] * ((Common.otherObjectsTextureCoordinates [treeType, 4] + o) / 100f));
+				addSprite (i + UtilInst.randomInt (0, 5), treeType, 5.65f + Common.rand.Next (100) / 100f * 2.0f, textureIndex, textureLength);
 			}
 		}
 
@@ -309,7 +309,7 @@ public partial class GameController {
 			// Lamp posts go on every sixth segment, counting from startSegmentIndex, on both sides
 			// at ±0.82. That is nearer the centre than any other sprite in this stretch.
 			var lampType = Common.TYPE_LAMPPOST_1;
-			var printoutLoc = 0.82f;
+			var lampOffset = 0.82f;
 			// The index is scaled by column 4 plus a fixed 10 percent. The length, on the next
 			// line, uses column 4 alone, so the two are scaled differently. For example, with a
 			// column 4 value of 80, the index is scaled by 90% and the length by 80%.
@@ -317,10 +317,10 @@ public partial class GameController {
 			var textureLength = (int)(Common.otherObjectsTextureCoordinates [lampType, 3] * (Common.otherObjectsTextureCoordinates [lampType, 4] / 100.0f));
 			// Unlike the other sprites, lamp posts take no random shift, so their spacing is
 			// exact.
-			addSprite (i, lampType, printoutLoc, textureIndex, textureLength);
+			addSprite (i, lampType, lampOffset, textureIndex, textureLength);
 			textureIndex = (int)(Common.otherObjectsTextureCoordinates [lampType, 2] * ((Common.otherObjectsTextureCoordinates [lampType, 4] + 10) / 100.0f));
 			textureLength = (int)(Common.otherObjectsTextureCoordinates [lampType, 3] * (Common.otherObjectsTextureCoordinates [lampType, 4] / 100.0f));
-			addSprite (i, lampType, 0f - printoutLoc, textureIndex, textureLength);
+			addSprite (i, lampType, 0f - lampOffset, textureIndex, textureLength);
 		}
 	}
 }

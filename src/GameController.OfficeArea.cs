@@ -29,7 +29,7 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 
 		//Business and stuff
 			SegmentType segment = segments[i];
-			float gDiff = endIndex*0.1f;
+			float fadeLength = endIndex*0.1f;
 			// Math.Floor keeps the grass stripes alternating every rumbleLength segments, whether
 			// the division is integer or floating point. Even stripes take palette slot 1 and odd
 			// stripes take slot 0.
@@ -39,35 +39,35 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 			if (isEven)
 			{
 				// Each channel moves part of the way from its current value toward the palette
-				// value, by the weight (i - startSegmentIndex) / gDiff. That weight is 0 on the
-				// first segment and rises to just under 1 on the last. With endIndex = 100, gDiff
+				// value, by the weight (i - startSegmentIndex) / fadeLength. That weight is 0 on the
+				// first segment and rises to just under 1 on the last. With endIndex = 100, fadeLength
 				// is 10, so the segment at start + 5 moves halfway toward the target. The first
 				// segment keeps its old colour.
-				segment.grassColor.r += ((globalColors[Game.currentMap, sceneType, 1].r - segment.grassColor.r)*(i - startSegmentIndex))/gDiff;
-				segment.grassColor.g += ((globalColors[Game.currentMap, sceneType, 1].g - segment.grassColor.g)*(i - startSegmentIndex))/gDiff;
-				segment.grassColor.b += ((globalColors[Game.currentMap, sceneType, 1].b - segment.grassColor.b)*(i - startSegmentIndex))/gDiff;
+				segment.grassColor.r += ((globalColors[Game.currentMap, sceneType, 1].r - segment.grassColor.r)*(i - startSegmentIndex))/fadeLength;
+				segment.grassColor.g += ((globalColors[Game.currentMap, sceneType, 1].g - segment.grassColor.g)*(i - startSegmentIndex))/fadeLength;
+				segment.grassColor.b += ((globalColors[Game.currentMap, sceneType, 1].b - segment.grassColor.b)*(i - startSegmentIndex))/fadeLength;
 			}
 			else
 			{
-				segment.grassColor.r += ((globalColors[Game.currentMap, sceneType, 0].r - segment.grassColor.r)*(i - startSegmentIndex))/gDiff;
-				segment.grassColor.g += ((globalColors[Game.currentMap, sceneType, 0].g - segment.grassColor.g)*(i - startSegmentIndex))/gDiff;
-				segment.grassColor.b += ((globalColors[Game.currentMap, sceneType, 0].b - segment.grassColor.b)*(i - startSegmentIndex))/gDiff;
+				segment.grassColor.r += ((globalColors[Game.currentMap, sceneType, 0].r - segment.grassColor.r)*(i - startSegmentIndex))/fadeLength;
+				segment.grassColor.g += ((globalColors[Game.currentMap, sceneType, 0].g - segment.grassColor.g)*(i - startSegmentIndex))/fadeLength;
+				segment.grassColor.b += ((globalColors[Game.currentMap, sceneType, 0].b - segment.grassColor.b)*(i - startSegmentIndex))/fadeLength;
 			}
 
 			//skybottomcolor
-			segment.skyBottomColor.r += ((globalColors[Game.currentMap, sceneType, 2].r - segment.skyBottomColor.r)*(i - startSegmentIndex))/gDiff;
-			segment.skyBottomColor.g += ((globalColors[Game.currentMap, sceneType, 2].g - segment.skyBottomColor.g)*(i - startSegmentIndex))/gDiff;				
-			segment.skyBottomColor.b += ((globalColors[Game.currentMap, sceneType, 2].b - segment.skyBottomColor.b)*(i - startSegmentIndex))/gDiff;
+			segment.skyBottomColor.r += ((globalColors[Game.currentMap, sceneType, 2].r - segment.skyBottomColor.r)*(i - startSegmentIndex))/fadeLength;
+			segment.skyBottomColor.g += ((globalColors[Game.currentMap, sceneType, 2].g - segment.skyBottomColor.g)*(i - startSegmentIndex))/fadeLength;				
+			segment.skyBottomColor.b += ((globalColors[Game.currentMap, sceneType, 2].b - segment.skyBottomColor.b)*(i - startSegmentIndex))/fadeLength;
 
 			//sky top color
-			segment.skyTopColor.r += ((globalColors[Game.currentMap, sceneType, 3].r - segment.skyTopColor.r)*(i - startSegmentIndex))/gDiff;
-			segment.skyTopColor.g += ((globalColors[Game.currentMap, sceneType, 3].g - segment.skyTopColor.g)*(i - startSegmentIndex))/gDiff;				
-			segment.skyTopColor.b += ((globalColors[Game.currentMap, sceneType, 3].b - segment.skyTopColor.b)*(i - startSegmentIndex))/gDiff;
+			segment.skyTopColor.r += ((globalColors[Game.currentMap, sceneType, 3].r - segment.skyTopColor.r)*(i - startSegmentIndex))/fadeLength;
+			segment.skyTopColor.g += ((globalColors[Game.currentMap, sceneType, 3].g - segment.skyTopColor.g)*(i - startSegmentIndex))/fadeLength;				
+			segment.skyTopColor.b += ((globalColors[Game.currentMap, sceneType, 3].b - segment.skyTopColor.b)*(i - startSegmentIndex))/fadeLength;
 
 			//fog color
-			segment.fogColor.r += ((globalColors[Game.currentMap, sceneType, 1].r - segment.fogColor.r)*(i - startSegmentIndex))/gDiff;
-			segment.fogColor.g += ((globalColors[Game.currentMap, sceneType, 1].g - segment.fogColor.g)*(i - startSegmentIndex))/gDiff;				
-			segment.fogColor.b += ((globalColors[Game.currentMap, sceneType, 1].b - segment.fogColor.b)*(i - startSegmentIndex))/gDiff;
+			segment.fogColor.r += ((globalColors[Game.currentMap, sceneType, 1].r - segment.fogColor.r)*(i - startSegmentIndex))/fadeLength;
+			segment.fogColor.g += ((globalColors[Game.currentMap, sceneType, 1].g - segment.fogColor.g)*(i - startSegmentIndex))/fadeLength;				
+			segment.fogColor.b += ((globalColors[Game.currentMap, sceneType, 1].b - segment.fogColor.b)*(i - startSegmentIndex))/fadeLength;
 
 		//Business and stuff 2
 			randomNum = Common.rand.Next(10);
@@ -281,7 +281,7 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 		{
 
 			SegmentType segment = segments[i];
-			float gDiff = endIndex*0.2f;
+			float fadeLength = endIndex*0.2f;
 			bool isEven = (Math.Floor (i / rumbleLength) % 2 == 0);
 
 			//grasscolor
@@ -289,33 +289,33 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 			{
 				// This is the mirror of the fade-in. The palette value plus (current - palette)
 				// times the weight gives the palette colour at the 80% mark and drifts back toward
-				// the existing colour near the end. With endIndex = 100, gDiff is 20, so the
+				// the existing colour near the end. With endIndex = 100, fadeLength is 20, so the
 				// segment at start + 90 sits halfway between the two.
-				segment.grassColor.r = globalColors[Game.currentMap, sceneType, 1].r + ((segment.grassColor.r - globalColors[Game.currentMap, sceneType, 1].r)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
-				segment.grassColor.g = globalColors[Game.currentMap, sceneType, 1].g + ((segment.grassColor.g - globalColors[Game.currentMap, sceneType, 1].g)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
-				segment.grassColor.b = globalColors[Game.currentMap, sceneType, 1].b + ((segment.grassColor.b - globalColors[Game.currentMap, sceneType, 1].b)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
+				segment.grassColor.r = globalColors[Game.currentMap, sceneType, 1].r + ((segment.grassColor.r - globalColors[Game.currentMap, sceneType, 1].r)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
+				segment.grassColor.g = globalColors[Game.currentMap, sceneType, 1].g + ((segment.grassColor.g - globalColors[Game.currentMap, sceneType, 1].g)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
+				segment.grassColor.b = globalColors[Game.currentMap, sceneType, 1].b + ((segment.grassColor.b - globalColors[Game.currentMap, sceneType, 1].b)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
 			}
 			else
 			{
-				segment.grassColor.r = globalColors[Game.currentMap, sceneType, 0].r + ((segment.grassColor.r - globalColors[Game.currentMap, sceneType, 0].r)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
-				segment.grassColor.g = globalColors[Game.currentMap, sceneType, 0].g + ((segment.grassColor.g - globalColors[Game.currentMap, sceneType, 0].g)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
-				segment.grassColor.b = globalColors[Game.currentMap, sceneType, 0].b + ((segment.grassColor.b - globalColors[Game.currentMap, sceneType, 0].b)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
+				segment.grassColor.r = globalColors[Game.currentMap, sceneType, 0].r + ((segment.grassColor.r - globalColors[Game.currentMap, sceneType, 0].r)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
+				segment.grassColor.g = globalColors[Game.currentMap, sceneType, 0].g + ((segment.grassColor.g - globalColors[Game.currentMap, sceneType, 0].g)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
+				segment.grassColor.b = globalColors[Game.currentMap, sceneType, 0].b + ((segment.grassColor.b - globalColors[Game.currentMap, sceneType, 0].b)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
 			}
 			
 			//skybottomcolor
-			segment.skyBottomColor.r = globalColors[Game.currentMap, sceneType, 2].r + ((segment.skyBottomColor.r - globalColors[Game.currentMap, sceneType, 2].r)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
-			segment.skyBottomColor.g = globalColors[Game.currentMap, sceneType, 2].g + ((segment.skyBottomColor.g - globalColors[Game.currentMap, sceneType, 2].g)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;				
-			segment.skyBottomColor.b = globalColors[Game.currentMap, sceneType, 2].b + ((segment.skyBottomColor.b - globalColors[Game.currentMap, sceneType, 2].b)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
+			segment.skyBottomColor.r = globalColors[Game.currentMap, sceneType, 2].r + ((segment.skyBottomColor.r - globalColors[Game.currentMap, sceneType, 2].r)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
+			segment.skyBottomColor.g = globalColors[Game.currentMap, sceneType, 2].g + ((segment.skyBottomColor.g - globalColors[Game.currentMap, sceneType, 2].g)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;				
+			segment.skyBottomColor.b = globalColors[Game.currentMap, sceneType, 2].b + ((segment.skyBottomColor.b - globalColors[Game.currentMap, sceneType, 2].b)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
 			
 			//sky top color
-			segment.skyTopColor.r = globalColors[Game.currentMap, sceneType, 3].r + ((segment.skyTopColor.r - globalColors[Game.currentMap, sceneType, 3].r)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
-			segment.skyTopColor.g = globalColors[Game.currentMap, sceneType, 3].g + ((segment.skyTopColor.g - globalColors[Game.currentMap, sceneType, 3].g)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;				
-			segment.skyTopColor.b = globalColors[Game.currentMap, sceneType, 3].b + ((segment.skyTopColor.b - globalColors[Game.currentMap, sceneType, 3].b)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
+			segment.skyTopColor.r = globalColors[Game.currentMap, sceneType, 3].r + ((segment.skyTopColor.r - globalColors[Game.currentMap, sceneType, 3].r)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
+			segment.skyTopColor.g = globalColors[Game.currentMap, sceneType, 3].g + ((segment.skyTopColor.g - globalColors[Game.currentMap, sceneType, 3].g)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;				
+			segment.skyTopColor.b = globalColors[Game.currentMap, sceneType, 3].b + ((segment.skyTopColor.b - globalColors[Game.currentMap, sceneType, 3].b)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
 			
 			//fog color
-			segment.fogColor.r = globalColors[Game.currentMap, sceneType, 1].r + ((segment.fogColor.r - globalColors[Game.currentMap, sceneType, 1].r)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
-			segment.fogColor.g = globalColors[Game.currentMap, sceneType, 1].g + ((segment.fogColor.g - globalColors[Game.currentMap, sceneType, 1].g)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;				
-			segment.fogColor.b = globalColors[Game.currentMap, sceneType, 1].b + ((segment.fogColor.b - globalColors[Game.currentMap, sceneType, 1].b)*(i - startSegmentIndex - endIndex*0.8f))/gDiff;
+			segment.fogColor.r = globalColors[Game.currentMap, sceneType, 1].r + ((segment.fogColor.r - globalColors[Game.currentMap, sceneType, 1].r)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
+			segment.fogColor.g = globalColors[Game.currentMap, sceneType, 1].g + ((segment.fogColor.g - globalColors[Game.currentMap, sceneType, 1].g)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;				
+			segment.fogColor.b = globalColors[Game.currentMap, sceneType, 1].b + ((segment.fogColor.b - globalColors[Game.currentMap, sceneType, 1].b)*(i - startSegmentIndex - endIndex*0.8f))/fadeLength;
 
 			int randomNum = Common.rand.Next(10);
 			int treeType = treeTypes[Common.rand.Next(2)];

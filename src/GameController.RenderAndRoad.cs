@@ -91,7 +91,7 @@ public partial class GameController
 		RenderInst.background (background, width, height/2.0f+40, BACKGROUND.background, hillOffset,  resolution * hillSpeed * playerY + 25.0f + 80);
 		RenderInst.background (background, width, height/2.0f+60, BACKGROUND.middle, treeOffset,  resolution * treeSpeed * playerY + 50.0f + 90);
 		int n, i, k;
-		SegmentType segemnt;
+		SegmentType roadSegment;
 		OtherCars car;
 		int type = 0;
 
@@ -100,27 +100,27 @@ public partial class GameController
 		// ==============
 			for (n = 0; n < drawDistance; n++) 
 			{
-				segemnt = segments[(baseSegment.index + n) % segmentCount];
+				roadSegment = segments[(baseSegment.index + n) % segmentCount];
 				// A segment whose index is below the base index was reached by wrapping past the
 				// end, so it is projected one trackLength further ahead.
-				segemnt.looped = (segemnt.index < baseSegment.index);
-				segemnt.fog = UtilInst.exponentialFog(n / (1.0f * drawDistance), fogDensity);
-				segemnt.clip = maxy;
+				roadSegment.looped = (roadSegment.index < baseSegment.index);
+				roadSegment.fog = UtilInst.exponentialFog(n / (1.0f * drawDistance), fogDensity);
+				roadSegment.clip = maxy;
 				
-				UtilInst.projectP1(ref segemnt, ((0*roadWidth)-x), playerY+cameraHeight, position - (segemnt.looped? trackLength : 0), cameraDepth, width, height, roadWidth);
-				UtilInst.projectP2(ref segemnt, ((0*roadWidth)-x-dx), playerY+cameraHeight, position - (segemnt .looped? trackLength : 0), cameraDepth, width, height, roadWidth);
+				UtilInst.projectP1(ref roadSegment, ((0*roadWidth)-x), playerY+cameraHeight, position - (roadSegment.looped? trackLength : 0), cameraDepth, width, height, roadWidth);
+				UtilInst.projectP2(ref roadSegment, ((0*roadWidth)-x-dx), playerY+cameraHeight, position - (roadSegment .looped? trackLength : 0), cameraDepth, width, height, roadWidth);
 				// Curves accumulate: x is the sideways shift so far, dx grows by each segment's
 				// curve, giving the bend its eased shape.
 				x += dx;
-				dx += segemnt.curve;
+				dx += roadSegment.curve;
 				// Skips segments behind the camera, facing away, or hidden behind nearer road
 				// already drawn; maxy only shrinks, so farther road is clipped above it.
-				if ((segemnt.p1.camera.z <= cameraDepth)         || (segemnt.p2.screen.y >= segemnt.p1.screen.y) || (segemnt.p2.screen.y >= maxy)) continue;
+				if ((roadSegment.p1.camera.z <= cameraDepth)         || (roadSegment.p2.screen.y >= roadSegment.p1.screen.y) || (roadSegment.p2.screen.y >= maxy)) continue;
 				
-				RenderInst.segment (width, (int)lanes, segemnt.p1.screen.x, segemnt.p1.screen.y, segemnt.p1.screen.w, segemnt.p2.screen.x, segemnt.p2.screen.y, segemnt.p2.screen.w, segemnt.fog, segemnt.laneYes, segemnt.index, n, segemnt.grassColor, segemnt.fogColor, segemnt.waterTextureAlpha); 
+				RenderInst.segment (width, (int)lanes, roadSegment.p1.screen.x, roadSegment.p1.screen.y, roadSegment.p1.screen.w, roadSegment.p2.screen.x, roadSegment.p2.screen.y, roadSegment.p2.screen.w, roadSegment.fog, roadSegment.laneYes, roadSegment.index, n, roadSegment.grassColor, roadSegment.fogColor, roadSegment.waterTextureAlpha); 
 				// Nearer segments set the clip line for farther ones; it is also stored per
 				// segment so sprites drawn later are clipped the same way.
-				maxy = segemnt.p1.screen.y;
+				maxy = roadSegment.p1.screen.y;
 			}
 		// Render segment ends
 		// ===================
@@ -128,7 +128,7 @@ public partial class GameController
 		float screenX, screenY, screenW;
 		bool isPlayerRendered = false;
 
-		// Render added blocks and collision decteion
+		// Render added blocks and collision detection
 		// ==========================================
 		for (i = 0; i < this.initialBlocksList.Count; i++)
 		{
@@ -203,20 +203,20 @@ public partial class GameController
 		for(n = drawDistance-1; n > 0; n--) 
 		{
 			
-				segemnt = this.segments[(baseSegment.index + n) % segmentCount];
+				roadSegment = this.segments[(baseSegment.index + n) % segmentCount];
 			
 			// Render effects for segment
 			// ==========================
-			for (k = 0; k < segemnt.effectsList.Count; k++)
+			for (k = 0; k < roadSegment.effectsList.Count; k++)
 			{
 				
-				GameController.Effects effects = segemnt.effectsList[k];
+				GameController.Effects effects = roadSegment.effectsList[k];
 				// Effects more than 30 segments ahead are dropped, not only those whose counter
 				// has run out.
 				if (effects.counter < 0 || effects.destroy || n > 30)
 				{
 					effects.destroy = true;
-					segemnt.effectsList.RemoveAt(k);
+					roadSegment.effectsList.RemoveAt(k);
 					// Steps back after RemoveAt so the item that moved into slot k is not skipped.
 					k--;
 				}
@@ -225,20 +225,20 @@ public partial class GameController
 				
 					float percent = UtilInst.percentRemaining(effects.z, segmentLength);
 					
-					float scale = cameraDepth/((segemnt.p1.camera.z) + percent*segmentLength);
-					screenY = (height/2) - (cameraDepth/playerZ) * UtilInst.interpolate(segemnt.p1.camera.y, segemnt.p2.camera.y, percent) * (height/2); 
+					float scale = cameraDepth/((roadSegment.p1.camera.z) + percent*segmentLength);
+					screenY = (height/2) - (cameraDepth/playerZ) * UtilInst.interpolate(roadSegment.p1.camera.y, roadSegment.p2.camera.y, percent) * (height/2); 
 					
 					float rotate = (effects.type == 1 || effects.type == 2)? 0 : 0;
-					screenX = segemnt.p1.screen.x + scale*(effects.offset + rotate)*roadWidth*(width/2);
+					screenX = roadSegment.p1.screen.x + scale*(effects.offset + rotate)*roadWidth*(width/2);
 				
-					RenderInst.spriteEffect(width, height, resolution, scale, screenX, screenY, roadWidth, segemnt, effects);
+					RenderInst.spriteEffect(width, height, resolution, scale, screenX, screenY, roadWidth, roadSegment, effects);
 					effects.counter --;
 				}
 			}// Render effects for segment ends
 			 //==============================
 			
 			
-			if (playerSegment.index == segemnt.index)
+			if (playerSegment.index == roadSegment.index)
 			{
 				for (k = 0; k < this.playerEffectsList.Count; k++)
 				{
@@ -270,11 +270,11 @@ public partial class GameController
 			//===============================
 			
 			
-			if (!headStartOn || Common.headStartSegmentCar[Game.currentCar] <= segemnt.index || loopsCompleted != 0)
+			if (!headStartOn || Common.headStartSegmentCar[Game.currentCar] <= roadSegment.index || loopsCompleted != 0)
 			{
 				// Render other cars
 				// =================
-				car = segemnt.cars;
+				car = roadSegment.cars;
 				while ((car) != null)
 				{	
 					// Type 100 entries are skipped without drawing but the chain is still
@@ -293,7 +293,7 @@ public partial class GameController
 					// =============
 					if ((car.z < (this.position + this.playerZ))
 					 && (!isPlayerRendered)
-					 && segemnt.index == playerSegment.index
+					 && roadSegment.index == playerSegment.index
 					)
 					{
 						float v = 0;
@@ -336,37 +336,37 @@ public partial class GameController
 						
 						// Deceleration takes away the same steps, so the sprite moves closer; with
 						// both counters at 5 the offset is 55-55 = 0.
-						switch (delerationCounter)
+						switch (decelerationCounter)
 						{
 							case 0:
 								v = v;
 								break;
 							case 7:
 								v -= 15;
-								delerationCounter--;
+								decelerationCounter--;
 								break;
 							case 6:
 								v -= 30;
-								delerationCounter--;
+								decelerationCounter--;
 								break;
 							case 5:
 								v -= 55;
-								delerationCounter--;
+								decelerationCounter--;
 								break;
 							case 4:
 								v -= 55;
 								break;
 							case 3:
 								v -= 30;
-								delerationCounter--;
+								decelerationCounter--;
 								break;
 							case 2:
 								v -= 15;
-								delerationCounter--;
+								decelerationCounter--;
 								break;
 							case 1:
 								v -= 5;
-								delerationCounter--;								
+								decelerationCounter--;								
 								break;
 						}
 						
@@ -384,17 +384,17 @@ public partial class GameController
 						// share of maxSpeed.
 						displacement = 0.6f*(((float)Common.rand.Next(100))/100.0f)*(car.speedCar/maxSpeed)*resolution*UtilInst.randomChoice(arr, 2);
 					}
-			        float scale = cameraDepth/((segemnt.p1.camera.z) + car.percent*segmentLength);
+			        float scale = cameraDepth/((roadSegment.p1.camera.z) + car.percent*segmentLength);
 			
-					scale = cameraDepth/((segemnt.p1.camera.z) + car.percent*segmentLength);
-			        screenX = (UtilInst.interpolate(segemnt.p1.screen.x, segemnt.p2.screen.x, car.percent)) + scale*car.offset*roadWidth*(width/2);
-			        screenY = (height/2) - scale * UtilInst.interpolate(segemnt.p1.camera.y, segemnt.p2.camera.y, car.percent) * (height/2);
+					scale = cameraDepth/((roadSegment.p1.camera.z) + car.percent*segmentLength);
+			        screenX = (UtilInst.interpolate(roadSegment.p1.screen.x, roadSegment.p2.screen.x, car.percent)) + scale*car.offset*roadWidth*(width/2);
+			        screenY = (height/2) - scale * UtilInst.interpolate(roadSegment.p1.camera.y, roadSegment.p2.camera.y, car.percent) * (height/2);
 			
 					float id = -1*car.hitImpact/20.0f;
 					// uv runs from 1 at the camera down to 0 at the draw distance; e.g. halfway
 					// gives 0.5.
-					float uv = 1 - ((((segemnt.looped)? trackLength : 0) + segemnt.p1.world.z) + car.percent*segmentLength - this.position)/(drawDistance*segmentLength);
-					RenderInst.spriteOtherCars(width, height, resolution, roadWidth, sprites, type, scale, screenX, screenY + displacement, -0.5f, -1, segemnt.clip, otherCarSizes[type,0], otherCarSizes[type,1], uv, segemnt.curve, car.offset, playerSegment, car.steer, segemnt.p2.world.y - segemnt.p1.world.y, id , car);
+					float uv = 1 - ((((roadSegment.looped)? trackLength : 0) + roadSegment.p1.world.z) + car.percent*segmentLength - this.position)/(drawDistance*segmentLength);
+					RenderInst.spriteOtherCars(width, height, resolution, roadWidth, sprites, type, scale, screenX, screenY + displacement, -0.5f, -1, roadSegment.clip, otherCarSizes[type,0], otherCarSizes[type,1], uv, roadSegment.curve, car.offset, playerSegment, car.steer, roadSegment.p2.world.y - roadSegment.p1.world.y, id , car);
 					
 					if (car.nextCarExist == false)
 					{
@@ -408,50 +408,50 @@ public partial class GameController
 			
 			// Render other objects 
 			// ====================
-			for (k = 0; k < segemnt.sprites.Count; k++)
+			for (k = 0; k < roadSegment.sprites.Count; k++)
 			{
-				OtherSprites objects = segemnt.sprites[k];
-				float scale = segemnt.p1.screen.scale;
-				screenX	= segemnt.p1.screen.x + scale*(objects.offset)*roadWidth*(width/2);
+				OtherSprites objects = roadSegment.sprites[k];
+				float scale = roadSegment.p1.screen.scale;
+				screenX	= roadSegment.p1.screen.x + scale*(objects.offset)*roadWidth*(width/2);
 				
 				if (objects.type == Common.TYPE_BANNER_1)
 				{
-					screenX	= segemnt.p1.screen.x + scale*(-1.2f)*roadWidth*(width/2);
+					screenX	= roadSegment.p1.screen.x + scale*(-1.2f)*roadWidth*(width/2);
 				}
 				
-				screenY = segemnt.p1.screen.y;
+				screenY = roadSegment.p1.screen.y;
 				
-				float uv = 1 - ((((segemnt.looped)? trackLength : 0) + segemnt.p1.world.z) - this.position)/(drawDistance*segmentLength);
-				RenderInst.spriteOtherObjects(width, height, resolution, roadWidth, sprites, objects.type, scale, screenX, screenY, (((objects.offset < 0)) ? 0 : -1), -1, segemnt.clip, objects.width, objects.height, uv);
+				float uv = 1 - ((((roadSegment.looped)? trackLength : 0) + roadSegment.p1.world.z) - this.position)/(drawDistance*segmentLength);
+				RenderInst.spriteOtherObjects(width, height, resolution, roadWidth, sprites, objects.type, scale, screenX, screenY, (((objects.offset < 0)) ? 0 : -1), -1, roadSegment.clip, objects.width, objects.height, uv);
 			}
 			
-			if (segemnt.banner2Exist == true)
+			if (roadSegment.banner2Exist == true)
 			{
 				// A banner is shown only on the lap it was placed for; a looped segment counts as
 				// one lap further on.
-				if (segemnt.banner2.loop == (((!segemnt.looped) ? 0 : 1) + this.loopsCompleted))
+				if (roadSegment.banner2.loop == (((!roadSegment.looped) ? 0 : 1) + this.loopsCompleted))
 				{
-					BannerSprites banner2 = segemnt.banner2;
-					float scale = segemnt.p1.screen.scale;
-					screenX	=	segemnt.p1.screen.x + scale*(-banner2.offset)*roadWidth*(width/2);
-					screenY	= segemnt.p1.screen.y;
+					BannerSprites banner2 = roadSegment.banner2;
+					float scale = roadSegment.p1.screen.scale;
+					screenX	=	roadSegment.p1.screen.x + scale*(-banner2.offset)*roadWidth*(width/2);
+					screenY	= roadSegment.p1.screen.y;
 					
-					float uv = 1 - ((((segemnt.looped)? trackLength : 0) + segemnt.p1.world.z) - this.position)/(drawDistance*segmentLength);
-					RenderInst.spritebanner(width, height, resolution, roadWidth, sprites, Common.TYPE_BANNER_1, scale, screenX, screenY, (((banner2.offset < 0)) ? 0 : -1), -1, segemnt.clip, banner2.width, banner2.height, uv, banner2.type, banner2.starNumber);	
+					float uv = 1 - ((((roadSegment.looped)? trackLength : 0) + roadSegment.p1.world.z) - this.position)/(drawDistance*segmentLength);
+					RenderInst.spritebanner(width, height, resolution, roadWidth, sprites, Common.TYPE_BANNER_1, scale, screenX, screenY, (((banner2.offset < 0)) ? 0 : -1), -1, roadSegment.clip, banner2.width, banner2.height, uv, banner2.type, banner2.starNumber);	
 				}
 			}// if banner exists
 			
-			if (segemnt.banner1Exist == true)
+			if (roadSegment.banner1Exist == true)
 			{
-				if (segemnt.banner1.loop == (((!segemnt.looped) ? 0 : 1) + this.loopsCompleted))
+				if (roadSegment.banner1.loop == (((!roadSegment.looped) ? 0 : 1) + this.loopsCompleted))
 				{
-					BannerSprites banner1 = segemnt.banner1;
-					float scale = segemnt.p1.screen.scale;
-					screenX	=	segemnt.p1.screen.x + scale*(-banner1.offset)*roadWidth*(width/2);
-					screenY	= segemnt.p1.screen.y;
+					BannerSprites banner1 = roadSegment.banner1;
+					float scale = roadSegment.p1.screen.scale;
+					screenX	=	roadSegment.p1.screen.x + scale*(-banner1.offset)*roadWidth*(width/2);
+					screenY	= roadSegment.p1.screen.y;
 					
-					float uv = 1 - ((((segemnt.looped)? trackLength : 0) + segemnt.p1.world.z) - this.position)/(drawDistance*segmentLength);
-					RenderInst.spritebanner(width, height, resolution, roadWidth, sprites, Common.TYPE_BANNER_1, scale, screenX, screenY, (((banner1.offset < 0)) ? 0 : -1), -1, segemnt.clip, banner1.width, banner1.height, uv, banner1.type, banner1.starNumber);	
+					float uv = 1 - ((((roadSegment.looped)? trackLength : 0) + roadSegment.p1.world.z) - this.position)/(drawDistance*segmentLength);
+					RenderInst.spritebanner(width, height, resolution, roadWidth, sprites, Common.TYPE_BANNER_1, scale, screenX, screenY, (((banner1.offset < 0)) ? 0 : -1), -1, roadSegment.clip, banner1.width, banner1.height, uv, banner1.type, banner1.starNumber);	
 				}
 			}// if banner exists
 			// Render other objects ends
@@ -459,11 +459,11 @@ public partial class GameController
 			
 			// Render coins (rendering)
 			// ========================
-			if (!headStartOn || Common.headStartSegmentCar[Game.currentCar] <= segemnt.index || loopsCompleted != 0)
+			if (!headStartOn || Common.headStartSegmentCar[Game.currentCar] <= roadSegment.index || loopsCompleted != 0)
 			{
-				for (k = 0; k < segemnt.coins.Count; k++)
+				for (k = 0; k < roadSegment.coins.Count; k++)
 				{
-					CoinSprites coins = segemnt.coins[k];
+					CoinSprites coins = roadSegment.coins[k];
 					
 					// Coins more than 20 segments ahead are reset, so coins taken show up again on
 					// the next lap.
@@ -484,12 +484,12 @@ public partial class GameController
 						coins.consumed--; 
 					}
 					
-					float scale = segemnt.p1.screen.scale;
-					screenX	= segemnt.p1.screen.x + scale*(coins.offset)*roadWidth*(width/2);
-					screenY = segemnt.p1.screen.y;
+					float scale = roadSegment.p1.screen.scale;
+					screenX	= roadSegment.p1.screen.x + scale*(coins.offset)*roadWidth*(width/2);
+					screenY = roadSegment.p1.screen.y;
 					
-					float uv = 1 - ((((segemnt.looped)? trackLength : 0) + segemnt.p1.world.z) - this.position)/(drawDistance*segmentLength);
-					RenderInst.spriteCoinObjects(width, height, resolution, roadWidth, sprites, coins.rotation, scale, screenX, screenY, -0.5f, -1f, segemnt.clip, coins.width, coins.height, uv, coins.consumed);
+					float uv = 1 - ((((roadSegment.looped)? trackLength : 0) + roadSegment.p1.world.z) - this.position)/(drawDistance*segmentLength);
+					RenderInst.spriteCoinObjects(width, height, resolution, roadWidth, sprites, coins.rotation, scale, screenX, screenY, -0.5f, -1f, roadSegment.clip, coins.width, coins.height, uv, coins.consumed);
 					
 					coins.rotation++;
 					// The spin frame cycles through 0 to 41.
@@ -503,7 +503,7 @@ public partial class GameController
 			
 			// Render player
 			// =============
-			if ((segemnt.index == playerSegment.index)
+			if ((roadSegment.index == playerSegment.index)
 			 && (!isPlayerRendered)
 			 && !Game.isHomeScreenVisible
 			)
@@ -543,37 +543,37 @@ public partial class GameController
 					break;
 				}
 				
-				switch (delerationCounter)
+				switch (decelerationCounter)
 				{
 				case 0:
 					v = v;
 					break;
 				case 7:
 					v -= 15;
-					delerationCounter--;
+					decelerationCounter--;
 					break;
 				case 6:
 					v -= 30;
-					delerationCounter--;
+					decelerationCounter--;
 					break;
 				case 5:
 					v -= 55;
-					delerationCounter--;
+					decelerationCounter--;
 					break;
 				case 4:
 					v -= 55;
 					break;
 				case 3:
 					v -= 30;
-					delerationCounter--;
+					decelerationCounter--;
 					break;
 				case 2:
 					v -= 15;
-					delerationCounter--;
+					decelerationCounter--;
 					break;
 				case 1:
 					v -= 5;
-					delerationCounter--;
+					decelerationCounter--;
 					break;
 				}
 				
@@ -586,12 +586,12 @@ public partial class GameController
 			
 			// Render initial blocks
 			// =====================
-			for (k = 0; k < segemnt.initialBlocksList.Count; k++)
+			for (k = 0; k < roadSegment.initialBlocksList.Count; k++)
 			{
-				InitialBlocks initialBlock = segemnt.initialBlocksList[k];
+				InitialBlocks initialBlock = roadSegment.initialBlocksList[k];
 				if (initialBlock.destroyed)
 				{
-					segemnt.initialBlocksList.RemoveAt(k);
+					roadSegment.initialBlocksList.RemoveAt(k);
 					int indexBlock1 = -1;
 					for (int s = 0; s < initialBlocksList.Count; s++)
 					{
@@ -616,10 +616,10 @@ public partial class GameController
 						initialBlock.destroyed = true;
 					}
 					float percent = UtilInst.percentRemaining(initialBlock.z, segmentLength);
-					float scale = cameraDepth/((segemnt.p1.camera.z) + percent*segmentLength);
-					screenY = (height/2) - scale * UtilInst.interpolate(segemnt.p1.camera.y, segemnt.p2.camera.y, percent) * (height/2);
-					screenX = (UtilInst.interpolate(segemnt.p1.screen.x, segemnt.p2.screen.x, percent)) + scale*initialBlock.offset*roadWidth*(width/2);
-					RenderInst.spriteInitialBlock(width, height, resolution, scale, screenX, screenY, roadWidth, segemnt, initialBlock);
+					float scale = cameraDepth/((roadSegment.p1.camera.z) + percent*segmentLength);
+					screenY = (height/2) - scale * UtilInst.interpolate(roadSegment.p1.camera.y, roadSegment.p2.camera.y, percent) * (height/2);
+					screenX = (UtilInst.interpolate(roadSegment.p1.screen.x, roadSegment.p2.screen.x, percent)) + scale*initialBlock.offset*roadWidth*(width/2);
+					RenderInst.spriteInitialBlock(width, height, resolution, scale, screenX, screenY, roadWidth, roadSegment, initialBlock);
 				}
 
 			}
@@ -631,7 +631,7 @@ public partial class GameController
 		}
 		
 		
-		// Render pluse coin that is rotating
+		// Render plus coin that is rotating
 		// ==================================
 		if (!Game.isHomeScreenVisible && coinRotatedCounter < coinRotateCounter)
 		{
@@ -646,7 +646,7 @@ public partial class GameController
 			coinRotatedCounter = 0;
 			coinRotateCounter = 0;
 		}
-		// Render pluse coin that is rotating ends
+		// Render plus coin that is rotating ends
 		// =======================================
 		
 		
@@ -656,18 +656,18 @@ public partial class GameController
 		{
 			// Siren volume rises with arrestingMaxValue and is capped at 0.3; e.g. a value of 250
 			// gives 0.1 + 0.2 = 0.3.
-			float xx = 0.1f + arrestingMaxValue*0.4f/500;
+			float volume = 0.1f + arrestingMaxValue*0.4f/500;
 			if (blocksBroken)
 			{
-				AudioManager.instance.police.volume = (xx < 0) ? 0 : (xx > 0.3f) ? 0.3f : xx;
+				AudioManager.instance.police.volume = (volume < 0) ? 0 : (volume > 0.3f) ? 0.3f : volume;
 			}
 		}
 		else if (gameOverCounter < 480)
 		{
-			float xx = 0;
+			float volume = 0;
 			if (blocksBroken)
 			{
-				AudioManager.instance.police.volume = (xx < 0) ? 0 : (xx > 0.3f) ? 0.3f : xx;
+				AudioManager.instance.police.volume = (volume < 0) ? 0 : (volume > 0.3f) ? 0.3f : volume;
 			}
 		}
 		else if (gameOverCounter == 481)
@@ -1180,15 +1180,15 @@ public partial class GameController
 				t++;
 			}
 			
-			float lyy = this.lastY();
+			float lastHeight = this.lastY();
 				
 			float noUpTracks = 10;
 			for (int j = 0; j < noUpTracks; j++)
 			{
 				float curveUp = 0;
-				// Ten ramps each climb -lyy/10 per segment length over 150 segments, bringing the
+				// Ten ramps each climb -lastHeight/10 per segment length over 150 segments, bringing the
 				// end height back near zero so the wrap to segment 0 has no step in height.
-				float slopeUp = -lyy/(noUpTracks*segmentLength);
+				float slopeUp = -lastHeight/(noUpTracks*segmentLength);
 				
 				float middleUp = 50;
 				this.addRoad(middleUp, middleUp, middleUp, curveUp, slopeUp);

@@ -21,7 +21,7 @@ public partial class GameController {
         // TYPE_HOUSE_5 with chance 1/3.
         int[] houseColors = new int[3] { Common.TYPE_HOUSE_4, Common.TYPE_HOUSE_5, Common.TYPE_HOUSE_4 };
 
-        // add beginging grass color change
+        // add beginning grass color change
         for (int n = startSegmentIndex; n < startSegmentIndex + (endIndex * 0.1); n++) {
 
             rn = Common.rand.Next(10);

@@ -82,16 +82,16 @@ public partial class GameController {
 	public void RenderZoomEffect() {
 		// Zoom factor is 1 at gameOverCounter 470 and grows by 1 every 75 ticks, e.g. 545 gives 2.
 		// Below 470 it drops under 1 and the camera widens instead.
-		float fator = 1f + (gameOverCounter - 470) / 75f;
+		float factor = 1f + (gameOverCounter - 470) / 75f;
 		// At factor 1 the camera sits at (240,160), the centre of the 480x320 design space. Larger
 		// factors shift it toward the lower left by 180 and 160 units per step.
-		mainCamera.transform.position = new Vector3(240f + 180f * (1f - fator), 160f + 160f * (1f - fator), 0f);
+		mainCamera.transform.position = new Vector3(240f + 180f * (1f - factor), 160f + 160f * (1f - factor), 0f);
 		// The size shrinks by 200 per unit of factor, so it reaches zero at factor 1.8
 		// (gameOverCounter 530) and goes negative after that.
-		mainCamera.orthographicSize = 160f - 200f * (fator - 1f);
+		mainCamera.orthographicSize = 160f - 200f * (factor - 1f);
 		// The projection is rebuilt only while zoomed. The 1.5 keeps the 3:2 aspect of the 480x320
 		// layout: half width is 1.5 times the half height.
-		if(fator != 1) {
+		if(factor != 1) {
 			mainCamera.projectionMatrix = Matrix4x4.Ortho(-mainCamera.orthographicSize * 1.5f, mainCamera.orthographicSize * 1.5f, -mainCamera.orthographicSize, mainCamera.orthographicSize, -10f, 10f);
 		}
 	}

@@ -102,7 +102,7 @@ public partial class GameController
 			{
 				OtherCars c = cars[0];
 				
-				SegmentType spase = findSegment(c.z + 600);
+				SegmentType segmentAhead = findSegment(c.z + 600);
 				        
 
         
@@ -115,13 +115,13 @@ public partial class GameController
         
 				if(flag == true)
 				{
-					addSegmentEffect(spase.index, 3, c.offset, 60f, 70f, 11,c.z + 600);
-					addSegmentEffect(spase.index, 3, c.offset - 0.1f, 60f, 70f, 11,c.z + 600);
+					addSegmentEffect(segmentAhead.index, 3, c.offset, 60f, 70f, 11,c.z + 600);
+					addSegmentEffect(segmentAhead.index, 3, c.offset - 0.1f, 60f, 70f, 11,c.z + 600);
 				}
 				else
 				{
-					addSegmentEffect(spase.index, 3, c.offset, 60f, 60f, 11,c.z + 600);
-					addSegmentEffect(spase.index, 3, c.offset + 0.1f, 60f, 70f, 11,c.z + 600);
+					addSegmentEffect(segmentAhead.index, 3, c.offset, 60f, 60f, 11,c.z + 600);
+					addSegmentEffect(segmentAhead.index, 3, c.offset + 0.1f, 60f, 70f, 11,c.z + 600);
 				}
 			}
 		}
@@ -201,10 +201,10 @@ public partial class GameController
 			return;
 		}
 
-		if(accerelatorSound==true)
+		if(acceleratorSound==true)
 		{
 			AudioManager.instance.accelaration.Play();
-			accerelatorSound = false;
+			acceleratorSound = false;
 		}
 		if(hornSound==true)
 		{
@@ -342,9 +342,9 @@ public partial class GameController
 
 		if(playerX < -0.72 || playerX > 0.72)
 		{
-			if(delerationCounter < 4)
+			if(decelerationCounter < 4)
 			{
-				delerationCounter = 7;
+				decelerationCounter = 7;
 			}
 
 			// The off-road brake sound plays at most once per 10 frames, and only at full speed.
@@ -358,13 +358,13 @@ public partial class GameController
 			speed = UtilInst.accelerate(speed,offRoadDecel * speed / maxSpeed,dt);
 		}else
 		{
-			if(delerationCounter >=4)
+			if(decelerationCounter >=4)
 			{
-				if(delerationCounter <=5)
+				if(decelerationCounter <=5)
 				{
-					delerationCounter = 3;
+					decelerationCounter = 3;
 				}else{
-					delerationCounter = 3 -(delerationCounter - 5);
+					decelerationCounter = 3 -(decelerationCounter - 5);
 				}
 			}
 		}
@@ -774,7 +774,7 @@ public partial class GameController
 		//previous segment cars analysis
 		currentSegs = segments[(segment.index - 1 + segmentCount) % segmentCount];
 
-		//ingoring the non police cars in the previous segment
+		//ignoring the non police cars in the previous segment
 		if(!(headStartOn==true && Common.headStartSegmentCar[Game.currentCar] > segment.index && loopsCompleted==0)){
 			OtherCars c = currentSegs.cars;
 			if(c!=null){
@@ -1155,7 +1155,7 @@ public partial class GameController
 		if(coinsLeft <= 0 && Game.isHomeScreenVisible == false)
 		{
 			this.gameOverType = 1;
-			AudioManager.instance.StopGameplaySTK();
+			AudioManager.instance.StopGameplaySounds();
 			AudioManager.instance.game_over.Play();
 			gameOver = true;
 			this.gameOverCounter = 470;

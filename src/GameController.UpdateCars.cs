@@ -424,7 +424,7 @@ public partial class GameController
 					{
 						if (!Game.isHomeScreenVisible)
 						{
-							AudioManager.instance.StopGameplaySTK();
+							AudioManager.instance.StopGameplaySounds();
 
 							AudioManager.instance.game_over.Play();
 							gameOver = true;

@@ -17,7 +17,7 @@ public partial class GameController
 	public float step;
 	public float width;
 	public float height;
-	public float orginalBeforeBreakSpeed;
+	public float originalBeforeBrakeSpeed;
 	
 	public float centrifugal;
 	public float offRoadDecel;
@@ -107,12 +107,12 @@ public partial class GameController
 	public float xHitImpact;
 	public int gameOverCounter;
 	public bool gameOverSteeringPositive = false;
-	public bool accerelatorSound= false;
+	public bool acceleratorSound= false;
 	public bool hornSound= false;
 	public int skidLongSound;
 	public int heroOutsideCounter = 0;
 	public int heroTiltCounter = 0;
-	public int delerationCounter = 0;
+	public int decelerationCounter = 0;
 	public int curveSkidCounter = 0;
 	public int tutorialCounter = 0;
 	public bool headStartOn;
@@ -162,7 +162,7 @@ public partial class GameController
 		skyOffset = 0;
 		hillOffset = (Common.rand.Next(1000)/1000f);
 		treeOffset = (Common.rand.Next(1000)/1000f);
-		orginalBeforeBreakSpeed = 0;
+		originalBeforeBrakeSpeed = 0;
 		background = 0;
 		sprites = 0;
 		resolution = 0;
@@ -254,13 +254,13 @@ public partial class GameController
 		xHitImpact = 0;
 		gameOverCounter = 0;
 		gameOverSteeringPositive = false;
-		accerelatorSound = false;
+		acceleratorSound = false;
 		hornSound = false;
 		skidLongSound = 0;
 		accelerationCounter = 0;
 		heroOutsideCounter = 0;
 		heroTiltCounter = 0;
-		delerationCounter = 0;
+		decelerationCounter = 0;
 		curveSkidCounter = 0;
 		tutorialCounter = 0;
 		coinRotateCounter = 0;
@@ -321,12 +321,12 @@ public partial class GameController
 			if (decelerationFactor < 5 && decelerationFactor != 0) {
 				// Runs only when a brake was held. With breaking at -maxSpeed, decelerationFactor
 				// is 0 and this is skipped, so it applies only when breaking has been changed
-				// elsewhere. decel becomes positive when speed fell below orginalBeforeBreakSpeed,
+				// elsewhere. decel becomes positive when speed fell below originalBeforeBrakeSpeed,
 				// and OnFingerDown then adds it to accel.
-				decel = maxSpeed*(orginalBeforeBreakSpeed-speed)*100/(-maxSpeed-breaking);
+				decel = maxSpeed*(originalBeforeBrakeSpeed-speed)*100/(-maxSpeed-breaking);
 				// Gives back part of the speed lost while braking, half the value of the decel
 				// expression divided by 100.
-				speed += maxSpeed*(orginalBeforeBreakSpeed-speed)/(2*(-maxSpeed-breaking));
+				speed += maxSpeed*(originalBeforeBrakeSpeed-speed)/(2*(-maxSpeed-breaking));
 			}
 		}
 		
@@ -365,7 +365,7 @@ public partial class GameController
 		// OnFingerMove uses the same bound, so sliding into that band turns acceleration on but
 		// never off.
 		if (locationY < 125) {
-			accerelatorSound = true;
+			acceleratorSound = true;
 			keyFaster = true;
 			// The effect counter restarts only after it has run out, so repeated taps do not
 			// extend it.
@@ -373,7 +373,7 @@ public partial class GameController
 				addAccelerationEffectCounter = 11;
 			}
 			accelerationCounter = 7;
-			orginalBeforeBreakSpeed = speed;
+			originalBeforeBrakeSpeed = speed;
 			
 			if (Game.tutorialOn && tutorialCounter == 70) {
 				tutorialCounter = 71;

@@ -519,7 +519,7 @@ public class RenderHelper  {
 		texCoords [7] = 0f + sourceY / txth;
 
 
-		float siz = consumed != 0 ? (1 - consumed / 10f) * 2 : 1;
+		float size = consumed != 0 ? (1 - consumed / 10f) * 2 : 1;
 		vectorRotate.x = 0;
 		vectorRotate.y = rotation1;
 		vectorRotate.z = 0;
@@ -528,8 +528,8 @@ public class RenderHelper  {
 		vectorTranslate.y = destY;
 		vectorTranslate.z = 0;
 
-		vectorScale.x = siz;
-		vectorScale.y = siz;
+		vectorScale.x = size;
+		vectorScale.y = size;
 		vectorScale.z = 1;
 
 		if (consumed == 0) {
@@ -1212,14 +1212,14 @@ public class RenderHelper  {
 			var s = currentdx * 200;
 			var d = currentdx * 200+200;
 
-			var _rotate = -steer*50;
+			var carRotation = -steer*50;
 			if (GameController.gameOver && car.offset < GameController.gameInstance.playerX+0.05f && car.offset > GameController.gameInstance.playerX-0.05f) {
-				_rotate = 0;
+				carRotation = 0;
 			}
 
 			// Type 3 uses sheet 4, type 0 sheet 9, and all others sheet 8. Only non-convicts get
 			// the pitch skew. Passing offsetX 1 stops drawImage from forcing a mirror.
-			drawImage(objectType != 3 ? (objectType != 0 ? 8 : 9) : 4, s, positiondx * 200, d, 200 - 200 * (clipH / h), destX + w / 2, 320 - destY - h + clipH, w*factor, (h - clipH) * factor, _rotate, objectType != 0 ? updown*0.1f : 0, factor, 1f,xOffset < 0 ? 180 : 0);
+			drawImage(objectType != 3 ? (objectType != 0 ? 8 : 9) : 4, s, positiondx * 200, d, 200 - 200 * (clipH / h), destX + w / 2, 320 - destY - h + clipH, w*factor, (h - clipH) * factor, carRotation, objectType != 0 ? updown*0.1f : 0, factor, 1f,xOffset < 0 ? 180 : 0);
 
 			// Convicts also get a CONVICT label and a health bar. The red 999 bar spans half the
 			// car width, and the green 998 bar is that width times healthFactor/100. For example,
@@ -1232,8 +1232,8 @@ public class RenderHelper  {
 					float scaleWidth = 0.9f * factor * scale * width / 2f * (GameController.SPRITES_SCALE * roadWidth);
 					RenderingEngine.rdrEngine.textCanvas[4 + robbersRendered].transform.localScale = new Vector3 (RenderingEngine.parentScaleX*scaleWidth * Screen.width / 480f, RenderingEngine.parentScaleY*scaleWidth * Screen.height / 320f, 1);
 				}
-				drawImage(999, s, positiondx * 200, d, 200 - 200 * (clipH / h), destX + w / 2 - w*factor/4, 320 - destY - h + clipH + 0.85f*h*factor, w*factor*0.5f, h*0.05f*factor, _rotate, objectType != 0 ? updown*0.1f : 0, factor, 1f,0);
-				drawImage(998, s, positiondx * 200, d, 200 - 200 * (clipH / h), destX + w / 2 - w*factor/4, 320 - destY - h + clipH + 0.85f*h*factor, 0.5f*w*factor*car.healthFactor/100f, h*0.05f*factor, _rotate, objectType != 0 ? updown*0.1f : 0, factor, 1f,0);
+				drawImage(999, s, positiondx * 200, d, 200 - 200 * (clipH / h), destX + w / 2 - w*factor/4, 320 - destY - h + clipH + 0.85f*h*factor, w*factor*0.5f, h*0.05f*factor, carRotation, objectType != 0 ? updown*0.1f : 0, factor, 1f,0);
+				drawImage(998, s, positiondx * 200, d, 200 - 200 * (clipH / h), destX + w / 2 - w*factor/4, 320 - destY - h + clipH + 0.85f*h*factor, 0.5f*w*factor*car.healthFactor/100f, h*0.05f*factor, carRotation, objectType != 0 ? updown*0.1f : 0, factor, 1f,0);
 				robbersRendered++;
 			}
 
@@ -1386,8 +1386,8 @@ public class RenderHelper  {
 				GameController.gameInstance.addAccelerationEffectCounter--;
 			}
 
-			var _rotate = -steer*5;
-			drawImagePlayer(sprites, s, posdx * 200, d, 200 - 200 * (clipH / h), destX, 320 - 0 - destY - h + clipH, w, (h - clipH), updown, _rotate,xOffset < 0 ? 180 : 0);
+			var carRotation = -steer*5;
+			drawImagePlayer(sprites, s, posdx * 200, d, 200 - 200 * (clipH / h), destX, 320 - 0 - destY - h + clipH, w, (h - clipH), updown, carRotation,xOffset < 0 ? 180 : 0);
 
 
 			// Each light counter advances on its own. counter/3 % 3 changes every 3 frames and
@@ -1991,11 +1991,11 @@ public class RenderHelper  {
 		GL.End ();
 
 		int i = 0;
-		float _pos;
+		float distanceAhead;
 		while (i < (Common.currentMode != 0 ? 3 : Common.NUMBEROFCONVICTSINENDLESS) && GameController.gameInstance.cars.Count > i)
 		{
-			_pos = (GameController.gameInstance.cars[i].z - (GameController.gameInstance.position + GameController.gameInstance.playerZ)) * 0.002f;
-			if(_pos >= -5)
+			distanceAhead = (GameController.gameInstance.cars[i].z - (GameController.gameInstance.position + GameController.gameInstance.playerZ)) * 0.002f;
+			if(distanceAhead >= -5)
 			{
 				RenderingEngine.rdrEngine.setMaterialPass (13);
 
@@ -2004,16 +2004,16 @@ public class RenderHelper  {
 				renderColorObject.b = 0f;
 				renderColorObject.a = 1f;
 
-				if (_pos > 60)
-					_pos = 60;
+				if (distanceAhead > 60)
+					distanceAhead = 60;
 
-				vertices [0].x = _pos + 10f;
+				vertices [0].x = distanceAhead + 10f;
 				vertices [0].y = 304f;
-				vertices [1].x = _pos + 10f + 17;
+				vertices [1].x = distanceAhead + 10f + 17;
 				vertices [1].y = 304f;
-				vertices [2].x = _pos + 10f;
+				vertices [2].x = distanceAhead + 10f;
 				vertices [2].y = 304f + 8;
-				vertices [3].x = _pos + 10f + 17;
+				vertices [3].x = distanceAhead + 10f + 17;
 				vertices [3].y = 304f + 8;
 
 				float x1 = 148f / 512f;
@@ -2666,8 +2666,8 @@ public class RenderHelper  {
 		bool flipImage = false;
 		float pos=0;
 		float pos2=0;
-		var test1 = (GameController.coinRotatedCounter/2)%15;
-		switch(test1) {
+		var coinFrame = (GameController.coinRotatedCounter/2)%15;
+		switch(coinFrame) {
 		case 0:
 			pos=0;
 			pos2=64;
@@ -2869,7 +2869,7 @@ public class RenderHelper  {
 			GL.Vertex3(1,1,0);
 			GL.End ();
 
-			if (mobiletrue) {
+			if (isMobile) {
 				RenderingEngine.rdrEngine.setMaterialPass(13);
 					float x1 = 158f/256f;
 					float x2 = (228f)/256f;
@@ -2885,8 +2885,8 @@ public class RenderHelper  {
 				float angle1 = -90;
 				// The phone icon rocks -15, 0, +15 and 0 degrees around -90, changing every 3
 				// counts. Its vertices run -40 to 0, so it pivots at one end.
-				var test = (GameController.gameInstance.tutorialCounter / 3) % 4;
-					switch (test) {
+				var rockStep = (GameController.gameInstance.tutorialCounter / 3) % 4;
+					switch (rockStep) {
 					case 0:
 						angle1 += -15;
 						break;
@@ -3013,7 +3013,7 @@ public class RenderHelper  {
 			RenderingEngine.rdrEngine.textCanvas[10].text = "Press Gas pedal";
 			RenderingEngine.rdrEngine.textCanvas[10].transform.position = new Vector3 (220*Screen.width / 480, 100* Screen.height / 320, 0);
 			RenderingEngine.rdrEngine.textCanvas[10].transform.localScale = new Vector3(RenderingEngine.parentScaleX *0.7f* Screen.width / 480f, RenderingEngine.parentScaleY *0.7f* Screen.height / 320f, 1);
-			if (!mobiletrue) {
+			if (!isMobile) {
 				RenderingEngine.rdrEngine.textCanvas[12].text = "or use Up Arrow";
 				RenderingEngine.rdrEngine.textCanvas[12].transform.position = new Vector3 (220*Screen.width / 480, 75* Screen.height / 320, 0);
 				RenderingEngine.rdrEngine.textCanvas[12].transform.localScale = new Vector3(RenderingEngine.parentScaleX *0.7f* Screen.width / 480f, RenderingEngine.parentScaleY *0.7f* Screen.height / 320f, 1);
@@ -3101,7 +3101,7 @@ public class RenderHelper  {
 			RenderingEngine.rdrEngine.textCanvas[10].text = "Press Horn";
 			RenderingEngine.rdrEngine.textCanvas[10].transform.position = new Vector3 (245*Screen.width / 480, 180* Screen.height / 320, 0);
 			RenderingEngine.rdrEngine.textCanvas[10].transform.localScale = new Vector3(RenderingEngine.parentScaleX *0.7f* Screen.width / 480f, RenderingEngine.parentScaleY *0.7f* Screen.height / 320f, 1);
-			if (!mobiletrue) {
+			if (!isMobile) {
 				RenderingEngine.rdrEngine.textCanvas[12].text = "or use Down Arrow / Space";
 				RenderingEngine.rdrEngine.textCanvas[12].transform.position = new Vector3 (182*Screen.width / 480, 155* Screen.height / 320, 0);
 				RenderingEngine.rdrEngine.textCanvas[12].transform.localScale = new Vector3(RenderingEngine.parentScaleX *0.7f* Screen.width / 480f, RenderingEngine.parentScaleY *0.7f* Screen.height / 320f, 1);
@@ -3197,10 +3197,10 @@ public class RenderHelper  {
 			bool flipImage = false;
 			float pos=0;
 			float pos2=0;
-			// renderTutCounter is reset at 28 further down, so test1 stays within the 15 frame
+			// renderTutCounter is reset at 28 further down, so coinFrame stays within the 15 frame
 			// cases.
-			var test1 = (renderTutCounter/2);
-			switch(test1) {
+			var coinFrame = (renderTutCounter/2);
+			switch(coinFrame) {
 			case 0:
 				pos=0;
 				pos2=64;
@@ -3310,7 +3310,7 @@ public class RenderHelper  {
 			if(renderTutCounter++>=28) {
 				renderTutCounter = 0;
 			}
-			if (mobiletrue) {
+			if (isMobile) {
 				RenderingEngine.rdrEngine.textCanvas[12].text = "Touch to continue.";
 				RenderingEngine.rdrEngine.textCanvas[12].transform.position = new Vector3 (150*Screen.width / 480, 20* Screen.height / 320, 0);
 				RenderingEngine.rdrEngine.textCanvas[12].transform.localScale = new Vector3(RenderingEngine.parentScaleX *0.7f* Screen.width / 480f, RenderingEngine.parentScaleY *0.7f* Screen.height / 320f, 1);
@@ -3403,7 +3403,7 @@ public class RenderHelper  {
 			RenderingEngine.rdrEngine.textCanvas[12].transform.position = new Vector3 (80*Screen.width / 480, 45* Screen.height / 320, 0);
 			RenderingEngine.rdrEngine.textCanvas[12].transform.localScale = new Vector3(RenderingEngine.parentScaleX *0.7f* Screen.width / 480f, RenderingEngine.parentScaleY *0.7f* Screen.height / 320f, 1);
 
-			if (mobiletrue) {
+			if (isMobile) {
 				RenderingEngine.rdrEngine.textCanvas[13].text = "Touch to continue.";
 				RenderingEngine.rdrEngine.textCanvas[13].transform.position = new Vector3 (170*Screen.width / 480, 20* Screen.height / 320, 0);
 				RenderingEngine.rdrEngine.textCanvas[13].transform.localScale = new Vector3(RenderingEngine.parentScaleX *0.7f* Screen.width / 480f, RenderingEngine.parentScaleY *0.7f* Screen.height / 320f, 1);
@@ -3419,5 +3419,5 @@ public class RenderHelper  {
 	/// <summary>
 	/// true selects the touch and tilt prompts, false the keyboard prompts.
 	/// </summary>
-	public static bool mobiletrue = true;
+	public static bool isMobile = true;
 }

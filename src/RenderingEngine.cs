@@ -247,7 +247,7 @@ public class RenderingEngine : MonoBehaviour
 			Game.bestScore[Common.currentMode] = Game.currentScore;
 		}
 		Game.Save();
-		AudioManager.instance.StopGameplaySTK();
+		AudioManager.instance.StopGameplaySounds();
 		if (Game.adsRemoved == 0)
 		{
 			Advertisement.Show();
