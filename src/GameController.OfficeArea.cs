@@ -83,14 +83,14 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 			// up segment by segment. This means a tree can land a few segments past i. The lateral
 			// offset on this side runs from -0.9 to about -2.39. The line below mirrors it on the
 			// right.
-			addSprite (i + UtilInst.randomInt(0, 5), treeType, -0.9f - (Common.rand.Next(100)/100f) * 1.5f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+			addSprite (i + UtilInst.randomInt(0, 5), treeType, -0.9f - (Common.rand.Next(100)/100f) * 1.5f, otherTreeWidth, otherTreeHeight);
 
 			randomNum = Common.rand.Next(10);
 			treeType = treeTypes[Common.rand.Next(2)];
 
 			otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 			otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-			addSprite (i + UtilInst.randomInt(0, 5), treeType,  0.9f + (Common.rand.Next(100)/100f) * 1.5f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+			addSprite (i + UtilInst.randomInt(0, 5), treeType,  0.9f + (Common.rand.Next(100)/100f) * 1.5f, otherTreeWidth, otherTreeHeight);
 
 			// Only the first nine segments of the stretch get this dense wood of five bands on
 			// each side. The bands start at ±3.25, 5.65, 7.05, 9.45 and 13.45, and each is spread
@@ -100,7 +100,7 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -3.25f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -3.25f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				// A fresh size roll is drawn only after every second tree here, so each right-hand
 				// tree shares its size with the next left-hand one.
 				randomNum = Common.rand.Next(10);
@@ -108,51 +108,51 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  3.25f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  3.25f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,-5.65f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,-5.65f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  5.65f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  5.65f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -7.05f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -7.05f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType, 7.05f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType, 7.05f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType, -9.45f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType, -9.45f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  9.45f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  9.45f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType, -13.45f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType, -13.45f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType, 13.45f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType, 13.45f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 			}
 		}
 	
@@ -166,13 +166,13 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 			int treeType = treeTypes[Common.rand.Next(2)];
 			int otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 			int otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-			addSprite (i + UtilInst.randomInt(0, 5), treeType,  -2.85f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+			addSprite (i + UtilInst.randomInt(0, 5), treeType,  -2.85f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 			randomNum = Common.rand.Next(10);
 			treeType = treeTypes[Common.rand.Next(2)];
 			otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 			otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-			addSprite (i + UtilInst.randomInt(0, 5), treeType,  2.85f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+			addSprite (i + UtilInst.randomInt(0, 5), treeType,  2.85f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 			// The first four segments of the middle part keep the dense wood going, in a narrower
 			// set of bands, so the wood thins out gradually instead of stopping at once.
@@ -181,24 +181,24 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -3.25f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -3.25f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  3.25f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  3.25f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -5.65f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -5.65f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  5.65f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  5.65f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 			}
 
 			// Houses go on every third segment, on both sides, at ±1.1. They are placed on segment
@@ -212,13 +212,13 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 					randomNum = Common.rand.Next(10);
 					otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 					otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-					addSprite (i + UtilInst.randomInt(0, 5), treeType, -1.1f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+					addSprite (i + UtilInst.randomInt(0, 5), treeType, -1.1f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 					randomNum = Common.rand.Next(10);
 					treeType = treeTypes[Common.rand.Next(2)];
 					otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 					otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-					addSprite (i + UtilInst.randomInt(0, 5), treeType,   1.1f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+					addSprite (i + UtilInst.randomInt(0, 5), treeType,   1.1f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				}
 
 				// Next(3) must match the length of houseTypes. The first house reuses the last
@@ -226,13 +226,13 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 				houseType = houseTypes[Common.rand.Next(3)];
 				int otherHouseWidth = (int)(Common.otherObjectsTextureCoordinates[houseType, 2] * ((Common.otherObjectsTextureCoordinates[houseType, 4]+randomNum)/100f));
 				int otherHouseHeight = (int)(Common.otherObjectsTextureCoordinates[houseType, 3] * ((Common.otherObjectsTextureCoordinates[houseType, 4]+randomNum)/100f));
-				addSprite (i, houseType, -1.1f, (int)(otherHouseWidth), (int)(otherHouseHeight));
+				addSprite (i, houseType, -1.1f, otherHouseWidth, otherHouseHeight);
 
 				houseType = houseTypes[Common.rand.Next(3)];
 				randomNum = Common.rand.Next(10);
 				otherHouseWidth = (int)(Common.otherObjectsTextureCoordinates[houseType, 2] * ((Common.otherObjectsTextureCoordinates[houseType, 4]+randomNum)/100f));
 				otherHouseHeight = (int)(Common.otherObjectsTextureCoordinates[houseType, 3] * ((Common.otherObjectsTextureCoordinates[houseType, 4]+randomNum)/100f));
-				addSprite (i, houseType,  1.1f, (int)(otherHouseWidth), (int)(otherHouseHeight));
+				addSprite (i, houseType,  1.1f, otherHouseWidth, otherHouseHeight);
 			}
 			
 			//Business and stuff 2
@@ -321,13 +321,13 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 			int treeType = treeTypes[Common.rand.Next(2)];
 			int otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 			int otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-			addSprite (i + UtilInst.randomInt(0, 5), treeType,  -2.85f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+			addSprite (i + UtilInst.randomInt(0, 5), treeType,  -2.85f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 			randomNum = Common.rand.Next(10);
 			treeType = treeTypes[Common.rand.Next(2)];
 			otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 			otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-			addSprite (i + UtilInst.randomInt(0, 5), treeType,  2.85f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+			addSprite (i + UtilInst.randomInt(0, 5), treeType,  2.85f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 			// The last eight segments of the stretch get the same five-band dense wood as the
 			// start.
@@ -338,57 +338,57 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -3.25f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -3.25f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  3.25f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  3.25f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,-5.65f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,-5.65f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  5.65f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  5.65f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -7.05f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  -7.05f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType, 7.05f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType, 7.05f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType, -9.45f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType, -9.45f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType,  9.45f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType,  9.45f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType, -13.45f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType, -13.45f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				randomNum = Common.rand.Next(10);
 
 				treeType = treeTypes[Common.rand.Next(2)];
 				otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 				otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-				addSprite (i + UtilInst.randomInt(0, 5), treeType, 13.45f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+				addSprite (i + UtilInst.randomInt(0, 5), treeType, 13.45f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 			}
 
 			// Houses are denser in the last part: every second segment instead of every third.
@@ -400,26 +400,26 @@ public void OfficeArea(int sceneType, int treeType1, int treeType2, int startSeg
 					randomNum = Common.rand.Next(10);
 					otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 					otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-					addSprite (i + UtilInst.randomInt(0, 5), treeType, -1.1f - (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+					addSprite (i + UtilInst.randomInt(0, 5), treeType, -1.1f - (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 
 					randomNum = Common.rand.Next(10);
 					treeType = treeTypes[Common.rand.Next(2)];
 					otherTreeWidth = (int)(Common.otherObjectsTextureCoordinates[treeType, 2] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
 					otherTreeHeight = (int)(Common.otherObjectsTextureCoordinates[treeType, 3] * ((Common.otherObjectsTextureCoordinates[treeType, 4]+randomNum)/100f));
-					addSprite (i + UtilInst.randomInt(0, 5), treeType,   1.1f + (Common.rand.Next(100)/100f) * 2f, (int)(otherTreeWidth), (int)(otherTreeHeight));
+					addSprite (i + UtilInst.randomInt(0, 5), treeType,   1.1f + (Common.rand.Next(100)/100f) * 2f, otherTreeWidth, otherTreeHeight);
 				}
 
 				randomNum = Common.rand.Next(10);
 				houseType = houseTypes[Common.rand.Next(3)];
 				int otherHouseWidth = (int)(Common.otherObjectsTextureCoordinates[houseType, 2] * ((Common.otherObjectsTextureCoordinates[houseType, 4]+randomNum)/100f));
 				int otherHouseHeight = (int)(Common.otherObjectsTextureCoordinates[houseType, 3] * ((Common.otherObjectsTextureCoordinates[houseType, 4]+randomNum)/100f));
-				addSprite (i, houseType, -1.1f, (int)(otherHouseWidth), (int)(otherHouseHeight));
+				addSprite (i, houseType, -1.1f, otherHouseWidth, otherHouseHeight);
 
 				houseType = houseTypes[Common.rand.Next(3)];
 				randomNum = Common.rand.Next(10);
 				otherHouseWidth = (int)(Common.otherObjectsTextureCoordinates[houseType, 2] * ((Common.otherObjectsTextureCoordinates[houseType, 4]+randomNum)/100f));
 				otherHouseHeight = (int)(Common.otherObjectsTextureCoordinates[houseType, 3] * ((Common.otherObjectsTextureCoordinates[houseType, 4]+randomNum)/100f));
-				addSprite (i, houseType,  1.1f, (int)(otherHouseWidth), (int)(otherHouseHeight));
+				addSprite (i, houseType,  1.1f, otherHouseWidth, otherHouseHeight);
 			}
 		}
 

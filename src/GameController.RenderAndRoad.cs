@@ -43,7 +43,7 @@ public partial class GameController
 				}
 				else
 				{
-					finalValueYCloud = (float)Common.rand.Next (1000)/10.0f * ( (Common.rand.Next (2) != 0)? 1 : (-1));	
+					finalValueYCloud = Common.rand.Next(1000) / 10.0f * ( (Common.rand.Next (2) != 0)? 1 : (-1));	
 				}
 			}
 			else
@@ -54,7 +54,7 @@ public partial class GameController
 				}
 				else
 				{
-					finalValueYCloud = (float)Common.rand.Next (1000)/10.0f * ( (Common.rand.Next (2) != 0)? 1 : (-1));	
+					finalValueYCloud = Common.rand.Next(1000) / 10.0f * ( (Common.rand.Next (2) != 0)? 1 : (-1));	
 				}
 			}
 			
@@ -67,7 +67,7 @@ public partial class GameController
 				}
 				else
 				{
-					finalValueXCloud = (float)Common.rand.Next (1000)/1000.0f * ((Common.rand.Next (2) != 0)? 1 : (-1));
+					finalValueXCloud = Common.rand.Next(1000) / 1000.0f * ((Common.rand.Next (2) != 0)? 1 : (-1));
 				}
 			}
 			else
@@ -78,7 +78,7 @@ public partial class GameController
 				}
 				else
 				{
-					finalValueXCloud = (float)Common.rand.Next (1000)/1000.0f * ((Common.rand.Next (2) != 0)? 1 : (-1));
+					finalValueXCloud = Common.rand.Next(1000) / 1000.0f * ((Common.rand.Next (2) != 0)? 1 : (-1));
 				}
 			}
 			
@@ -382,7 +382,7 @@ public partial class GameController
 						arr[1] = 1;
 						// Only type 0 cars jitter up or down, by up to 0.6*resolution times their
 						// share of maxSpeed.
-						displacement = 0.6f*(((float)Common.rand.Next(100))/100.0f)*(car.speedCar/maxSpeed)*resolution*UtilInst.randomChoice(arr, 2);
+						displacement = 0.6f*(Common.rand.Next(100) / 100.0f)*(car.speedCar/maxSpeed)*resolution*UtilInst.randomChoice(arr, 2);
 					}
 			        float scale = cameraDepth/((roadSegment.p1.camera.z) + car.percent*segmentLength);
 			

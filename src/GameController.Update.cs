@@ -80,7 +80,7 @@ public partial class GameController
 				// The per-mode best is only raised, never lowered.
 				if(Common.starsCollected[Common.currentMode] < robbersCaught)
 				{
-					Common.starsCollected[Common.currentMode] = (int)robbersCaught;
+					Common.starsCollected[Common.currentMode] = robbersCaught;
 				}
 
 
@@ -222,12 +222,12 @@ public partial class GameController
 			// The head start moves at a fixed step until 200 segments before its end. It then
 			// blends linearly to the normal maxSpeed*dt step: at 200 segments left it uses the
 			// fixed step, and at 0 it uses maxSpeed*dt.
-			if(((int)Common.headStartSegmentCar[Game.currentCar]-200) > segment.index)
+			if((Common.headStartSegmentCar[Game.currentCar] - 200) > segment.index)
 			{
 				position = UtilInst.increase(position,  Common.headStartSegmentCar[Game.currentCar] * segmentLength/80.0f , trackLength);
 			}else
 			{
-				float segmentsLeft = ((int)Common.headStartSegmentCar[Game.currentCar]) - segment.index;
+				float segmentsLeft = Common.headStartSegmentCar[Game.currentCar] - segment.index;
 				float speedHeroOld = ((Common.headStartSegmentCar[Game.currentCar] * segmentLength/80.0f ) + (((maxSpeed * dt) - (Common.headStartSegmentCar[Game.currentCar] * segmentLength/80.0f)) * (200-segmentsLeft)/200.0f));
 				position = UtilInst.increase(position,  speedHeroOld , trackLength);
 			}
@@ -289,7 +289,7 @@ public partial class GameController
 		// impact ramps up as the counter falls.
 		if(xCounter > 0)
 		{
-			playerXWithCurveOffset += (float)(xAcceleration * xCounter * 0.6f / 10f);
+			playerXWithCurveOffset += xAcceleration * xCounter * 0.6f / 10f;
 			xCounter --;
 			hitImpact = (int)(xHitImpact*(1+((20.0f-xCounter)/20.0f)));
 		}
@@ -820,7 +820,7 @@ public partial class GameController
 					if(speed < c.speedCar && c.type != 0)
 					{
 						// if police car is stuck of the previous segment collision's occur between them.
-						if(UtilInst.overlap(playerX,playerW,(float)c.offset,carWidth, cw2 + extraDistance2)){
+						if(UtilInst.overlap(playerX,playerW, c.offset, carWidth, cw2 + extraDistance2)){
 							numberOfCrashes++;
 							if(c.type != 0)
 							{
@@ -1111,7 +1111,7 @@ public partial class GameController
 
 
 		//coins calculation.
-		coinsLeft = (int)(coinsCollected + (int)coinsLost + ((playingTutorial == false)?Common.carProperties[Game.currentCar, 2]:((float)122/Common.carProperties[Game.currentCar, 1])) + (headStartOn==false?0:((float)Common.headStartSegmentCar[Game.currentCar]/Common.carProperties[Game.currentCar, 1])) - (float)segment.index/Common.carProperties[Game.currentCar, 1] - (float)(loopsCompleted * segmentCount /Common.carProperties[Game.currentCar, 1]));
+		coinsLeft = (int)(coinsCollected + (int)coinsLost + ((playingTutorial == false)?Common.carProperties[Game.currentCar, 2]:(122 / Common.carProperties[Game.currentCar, 1])) + (headStartOn==false?0:(Common.headStartSegmentCar[Game.currentCar] / Common.carProperties[Game.currentCar, 1])) - segment.index / Common.carProperties[Game.currentCar, 1] - (float)(loopsCompleted * segmentCount /Common.carProperties[Game.currentCar, 1]));
 
 		// Fuel just computed is collected plus lost coins plus the starting amount plus any
 		// head-start credit, minus segments driven divided by the per-car rate. For example, a

@@ -362,8 +362,8 @@ public partial class GameController
 				}
 				if (oCar.tiltOn != 0)
 				{
-					oCar.offset += (float)(oCar.tiltOn) / 50.0f;
-					oCar.steer += (float)(oCar.tiltOn) / 50.0f;
+					oCar.offset += oCar.tiltOn / 50.0f;
+					oCar.steer += oCar.tiltOn / 50.0f;
 
 					if (oCar.timeSinceLastTilt == 20)
 					{

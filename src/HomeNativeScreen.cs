@@ -301,17 +301,17 @@ public class HomeNativeScreen
                     {
                         RenderingEngine.rdrEngine.storeTab.SetActive(true);
                         RenderingEngine.rdrEngine.homeScreenStoreBuyStar3Button.transform.position = new Vector3(190 * Screen.width / 480, 242.0f * Screen.height / 320.0f, 0.0f);
-                        RenderingEngine.rdrEngine.homeScreenStoreBuyStar3Button.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * (float)Screen.height / 320.0f, 1.0f);
+                        RenderingEngine.rdrEngine.homeScreenStoreBuyStar3Button.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * Screen.height / 320.0f, 1.0f);
                         RenderingEngine.rdrEngine.homeScreenStoreBuyStar8Button.transform.position = new Vector3(190 * Screen.width / 480, 202.0f * Screen.height / 320.0f, 0.0f);
-                        RenderingEngine.rdrEngine.homeScreenStoreBuyStar8Button.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * (float)Screen.height / 320.0f, 1.0f);
+                        RenderingEngine.rdrEngine.homeScreenStoreBuyStar8Button.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * Screen.height / 320.0f, 1.0f);
                         RenderingEngine.rdrEngine.homeScreenStoreBuyStar15Button.transform.position = new Vector3(190 * Screen.width / 480, 162.0f * Screen.height / 320.0f, 0.0f);
-                        RenderingEngine.rdrEngine.homeScreenStoreBuyStar15Button.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * (float)Screen.height / 320.0f, 1.0f);
+                        RenderingEngine.rdrEngine.homeScreenStoreBuyStar15Button.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * Screen.height / 320.0f, 1.0f);
                         // When ads are already removed, the button is hidden on opening. Nothing
                         // here reactivates it if adsRemoved later returns to 0.
                         if (Game.adsRemoved == 0)
                         {
                             RenderingEngine.rdrEngine.homeScreenStoreRemoveAdsButton.transform.position = new Vector3(325 * Screen.width / 480, 202.0f * Screen.height / 320.0f, 0.0f);
-                            RenderingEngine.rdrEngine.homeScreenStoreRemoveAdsButton.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * (float)Screen.height / 320.0f, 1.0f);
+                            RenderingEngine.rdrEngine.homeScreenStoreRemoveAdsButton.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * Screen.height / 320.0f, 1.0f);
                         }
                         else
                         {
@@ -319,7 +319,7 @@ public class HomeNativeScreen
                         }
 
                         RenderingEngine.rdrEngine.homeScreenStoreRestoreButton.transform.position = new Vector3(325 * Screen.width / 480, 162.0f * Screen.height / 320.0f, 0.0f);
-                        RenderingEngine.rdrEngine.homeScreenStoreRestoreButton.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * (float)Screen.height / 320.0f, 1.0f);
+                        RenderingEngine.rdrEngine.homeScreenStoreRestoreButton.transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.9f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.3f * Screen.height / 320.0f, 1.0f);
                     }
 
                     if (RenderingEngine.rdrEngine.settingTab.activeSelf)
@@ -502,7 +502,7 @@ public class HomeNativeScreen
                 RenderCar();
                 RenderingEngine.rdrEngine.textCanvas[27].text = "Cars";
                 RenderingEngine.rdrEngine.textCanvas[27].transform.position = new Vector3(235 * Screen.width / 480, 275 * Screen.height / 320, 0.0f);                
-                RenderingEngine.rdrEngine.textCanvas[27].transform.localScale = new Vector3(RenderingEngine.parentScaleX * Screen.width / 480.0f, RenderingEngine.parentScaleY * (float)Screen.height / 320.0f, 1.0f);
+                RenderingEngine.rdrEngine.textCanvas[27].transform.localScale = new Vector3(RenderingEngine.parentScaleX * Screen.width / 480.0f, RenderingEngine.parentScaleY * Screen.height / 320.0f, 1.0f);
                 RenderProfileView();
                 break;
             case 1 :
@@ -510,7 +510,7 @@ public class HomeNativeScreen
                 RenderMap();
                 RenderingEngine.rdrEngine.textCanvas[27].text = "Maps";
                 RenderingEngine.rdrEngine.textCanvas[27].transform.position = new Vector3(235 * Screen.width / 480, 275 * Screen.height / 320, 0.0f);
-                RenderingEngine.rdrEngine.textCanvas[27].transform.localScale = new Vector3(RenderingEngine.parentScaleX * Screen.width / 480.0f, RenderingEngine.parentScaleY * (float)Screen.height / 320.0f, 1.0f);
+                RenderingEngine.rdrEngine.textCanvas[27].transform.localScale = new Vector3(RenderingEngine.parentScaleX * Screen.width / 480.0f, RenderingEngine.parentScaleY * Screen.height / 320.0f, 1.0f);
                 RenderProfileView();
                 break;
             case 2 :
@@ -739,7 +739,7 @@ public class HomeNativeScreen
 
             // Alpha follows the same counter, so the stamp fades in as it shrinks: 0.05 at c = 1,
             // 0.45 at c = 9.
-            setColor(1.0f, 1.0f, 1.0f, (float)(Common.counterStampMission) / 20.0f);
+            setColor(1.0f, 1.0f, 1.0f, Common.counterStampMission / 20.0f);
 
 			// Adds 40% of the counter, truncated, each frame. A counter of 0 therefore never grows
 			// and the stamp never settles. Seeded at 1 it runs 1, 2, 4, 9, 21, so this branch
@@ -755,7 +755,7 @@ public class HomeNativeScreen
 
 		// Narrows x so the image keeps its shape on screens wider than 3:2. The factor is (h /
 		// 320) * (480 / w): 1 at 480x320 and 0.84375 at 1280x720.
-		vectorScale.x *= (1.0f * (float)(actualWindowHeight) / 320.0f) * (480.0f / (float)(actualWindowWidth));
+		vectorScale.x *= (1.0f * actualWindowHeight / 320.0f) * (480.0f / actualWindowWidth);
         
 
         rotation.eulerAngles = vectorRotate;
@@ -782,18 +782,18 @@ public class HomeNativeScreen
 						// With f the aspect factor, the outer stars sit at 162.5 + 40f and 322.5 -
 						// 40f. At f = 1 that is 202.5 and 282.5. At 1280x720, where f is 0.84375,
 						// it is 196.25 and 288.75.
-						setTranslate(202.5f - (40.0f - 40.0f * (float)(actualWindowHeight) / 320.0f * (480.0f / (float)(actualWindowWidth))), 190.5f, 0.0f);
+						setTranslate(202.5f - (40.0f - 40.0f * actualWindowHeight / 320.0f * (480.0f / actualWindowWidth)), 190.5f, 0.0f);
 						break;
 				case 1 :
 						setTranslate(242.5f , 190.5f, 0.0f);
 						break;
 				case 2 :
-						setTranslate(282.5f + (40.0f - 40.0f * (float)(actualWindowHeight) / 320.0f * (480.0f / (float)(actualWindowWidth))), 190.5f, 0.0f);
+						setTranslate(282.5f + (40.0f - 40.0f * actualWindowHeight / 320.0f * (480.0f / actualWindowWidth)), 190.5f, 0.0f);
 						break;
 			}
 			
 			
-			setScale(0.8f * (float)(actualWindowHeight) / 320.0f * (480.0f / (float)(actualWindowWidth)), 0.8f, 1.0f);
+			setScale(0.8f * actualWindowHeight / 320.0f * (480.0f / actualWindowWidth), 0.8f, 1.0f);
 			vectorRotate.x = 0.0f;
 			vectorRotate.y = 0.0f;
 			vectorRotate.z = 0.0f;
@@ -832,16 +832,16 @@ public class HomeNativeScreen
 					switch(i)
 					{
 						case 0 :
-								setTranslate(202.5f - (40.0f - 40.0f * (float)(actualWindowHeight) / 320.0f * (480.0f / (float)(actualWindowWidth))), 190.5f, 0.0f);
+								setTranslate(202.5f - (40.0f - 40.0f * actualWindowHeight / 320.0f * (480.0f / actualWindowWidth)), 190.5f, 0.0f);
 								break;
 						case 1 :
 								setTranslate(242.5f, 190.5f, 0.0f);
 								break;
 						case 2 :
-								setTranslate(282.5f + (40.0f - 40.0f * (float)(actualWindowHeight) / 320.0f * (480.0f / (float)(actualWindowWidth))), 190.5f, 0.0f);
+								setTranslate(282.5f + (40.0f - 40.0f * actualWindowHeight / 320.0f * (480.0f / actualWindowWidth)), 190.5f, 0.0f);
 								break;
 					}
-					setScale(0.8f * (float)(actualWindowHeight) / 320.0f * (480.0f / (float)(actualWindowWidth)), 0.8f, 1.0f);
+					setScale(0.8f * actualWindowHeight / 320.0f * (480.0f / actualWindowWidth), 0.8f, 1.0f);
 					switch(i)
 					{
 						case 0 :
@@ -911,7 +911,7 @@ public class HomeNativeScreen
 			RenderingEngine.rdrEngine.textCanvas[17].text = lastCurrentScoreStr;
 		}
 		RenderingEngine.rdrEngine.textCanvas[17].transform.position = new Vector3(209 * Screen.width / 480, 155 * Screen.height / 320, 0.0f);                 
-		RenderingEngine.rdrEngine.textCanvas[17].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
+		RenderingEngine.rdrEngine.textCanvas[17].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * Screen.height / 320.0f, 1.0f);                 
 		if (lastBestScore != (int)(Game.bestScore[Common.currentMode] * 100) || !lastBestScoreStr.StartsWith("Best Score: "))
 		{
 			lastBestScoreStr = "Best Score: " + Game.bestScore[Common.currentMode].ToString("0.00");
@@ -919,7 +919,7 @@ public class HomeNativeScreen
 			RenderingEngine.rdrEngine.textCanvas[18].text = lastBestScoreStr;
 		}
         RenderingEngine.rdrEngine.textCanvas[18].transform.position = new Vector3(185 * Screen.width / 480, 139 * Screen.height / 320, 0.0f);                 
-        RenderingEngine.rdrEngine.textCanvas[18].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
+        RenderingEngine.rdrEngine.textCanvas[18].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * Screen.height / 320.0f, 1.0f);                 
     }
 
     /// <summary>
@@ -1153,7 +1153,7 @@ public class HomeNativeScreen
 		setTranslate(30.0f, 203.0f, 0.0f);
 		// Inverse of the usual aspect factor, applied to y instead of x: (w / 480) * (320 / h),
 		// which is 1.185 at 1280x720.
-		setScale(1.0f, 1.0f * ((float)(actualWindowWidth) / 480.0f) * (320.0f / (float)(actualWindowHeight)), 1.0f);
+		setScale(1.0f, 1.0f * (actualWindowWidth / 480.0f) * (320.0f / actualWindowHeight), 1.0f);
 		vectorRotate.x = 0.0f;
 		vectorRotate.y = 0.0f;
 		vectorRotate.z = 0.0f;
@@ -1172,7 +1172,7 @@ public class HomeNativeScreen
 		float texSize5 = 1024.0f; 
 		setTexCoords(330.0f / texSize4, (texSize5 - 228.0f - 84.0f) / texSize5, 418.0f / texSize4, (texSize5 - 228.0f - 84.0f) / texSize5, 330.0f / texSize4, (texSize5 - 228.0f) / texSize5, 418.0f / texSize4, (texSize5 - 228.0f) / texSize5);
 		setTranslate(67.0f, 178.0f, 0.0f);
-		setScale(1.0f, 1.0f * ((float)(actualWindowWidth) / 480.0f) * (320.0f / (float)(actualWindowHeight)), 1.0f);
+		setScale(1.0f, 1.0f * (actualWindowWidth / 480.0f) * (320.0f / actualWindowHeight), 1.0f);
 		vectorRotate.x = 0.0f;
 		vectorRotate.y = 0.0f;
 		vectorRotate.z = 0.0f;
@@ -1194,12 +1194,12 @@ public class HomeNativeScreen
 			RenderingEngine.rdrEngine.textCanvas[19].text = lastTotalStarsStr;
 		}
         RenderingEngine.rdrEngine.textCanvas[19].transform.position = new Vector3(78 * Screen.width / 480, 173 * Screen.height / 320, 0.0f);                 
-        RenderingEngine.rdrEngine.textCanvas[19].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
+        RenderingEngine.rdrEngine.textCanvas[19].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * Screen.height / 320.0f, 1.0f);                 
 
         // Assigned every frame with no cache, unlike the counters above.
         RenderingEngine.rdrEngine.textCanvas[26].text = VelrinorBoard.PlayerName;
         RenderingEngine.rdrEngine.textCanvas[26].transform.position = new Vector3(45 * Screen.width / 480, 203 * Screen.height / 320, 0.0f);                 
-        RenderingEngine.rdrEngine.textCanvas[26].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.7f * (float)Screen.height / 320.0f, 1.0f);                 
+        RenderingEngine.rdrEngine.textCanvas[26].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.7f * Screen.height / 320.0f, 1.0f);                 
     }
     
     /// <summary>
@@ -1215,7 +1215,7 @@ public class HomeNativeScreen
 		}
 			
         RenderingEngine.rdrEngine.textCanvas[17].transform.position = new Vector3(128 * Screen.width / 480, 285 * Screen.height / 320, 0.0f);                 
-        RenderingEngine.rdrEngine.textCanvas[17].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
+        RenderingEngine.rdrEngine.textCanvas[17].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * Screen.height / 320.0f, 1.0f);                 
 			
 		if (lastBestScore != (int)Game.bestScore[Common.currentMode] || !lastBestScoreStr.StartsWith("Best Score: "))
 		{
@@ -1225,7 +1225,7 @@ public class HomeNativeScreen
 		}
 
         RenderingEngine.rdrEngine.textCanvas[18].transform.position = new Vector3(128 * Screen.width / 480, 269 * Screen.height / 320, 0.0f);                 
-        RenderingEngine.rdrEngine.textCanvas[18].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
+        RenderingEngine.rdrEngine.textCanvas[18].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * Screen.height / 320.0f, 1.0f);                 
 	}
 
 	/// <summary>
@@ -1513,7 +1513,7 @@ public class HomeNativeScreen
 		setTranslate(255.0f, 235.0f, 0.0f);
 		// Frame width uses the aspect factor so the car frame keeps its shape. It is 1.7 at
 		// 480x320.
-		setScale(1.7f * (float)(actualWindowHeight) / 320.0f * (480.0f / (float)(actualWindowWidth)), 1.0f, 1.0f);
+		setScale(1.7f * actualWindowHeight / 320.0f * (480.0f / actualWindowWidth), 1.0f, 1.0f);
 		vectorRotate.x = 0.0f;
 		vectorRotate.y = 0.0f;
 		vectorRotate.z = 0.0f;
@@ -1533,7 +1533,7 @@ public class HomeNativeScreen
 		// reads rows 389 to 460.
 		setTexCoords(763.0f / texSize2, (texSize3 - 176.0f - 71.0f * (Game.currentCar + 1)) / texSize3, 1020.0f / texSize2, (texSize3 - 176.0f - 71.0f * (Game.currentCar + 1)) / texSize3, 763.0f / texSize2, (texSize3 - 176.0f - 71.0f * Game.currentCar) / texSize3, 1020.0f / texSize2, (texSize3 - 176.0f - 71.0f * Game.currentCar) / texSize3);
 		setTranslate(255.0f, 235.0f, 0.0f);
-		setScale(0.85f * (float)(actualWindowHeight) / 320.0f * (480.0f / (float)(actualWindowWidth)), 0.85f, 1.0f);
+		setScale(0.85f * actualWindowHeight / 320.0f * (480.0f / actualWindowWidth), 0.85f, 1.0f);
 		vectorRotate.x = 0.0f;
 		vectorRotate.y = 0.0f;
 		vectorRotate.z = 0.0f;
@@ -1737,7 +1737,7 @@ public class HomeNativeScreen
         {
             RenderingEngine.rdrEngine.textCanvas[16].transform.position = new Vector3(218 * Screen.width / 480, 190 * Screen.height / 320, 0.0f);
         }
-        RenderingEngine.rdrEngine.textCanvas[16].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
+        RenderingEngine.rdrEngine.textCanvas[16].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * Screen.height / 320.0f, 1.0f);                 
     }
 
 	/// <summary>
@@ -1777,7 +1777,7 @@ public class HomeNativeScreen
 			RenderingEngine.rdrEngine.textCanvas[18].text = lastBestScoreStr;
 		}
         RenderingEngine.rdrEngine.textCanvas[18].transform.position = new Vector3(200 * Screen.width / 480, 307 * Screen.height / 320, 0.0f);                 
-        RenderingEngine.rdrEngine.textCanvas[18].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
+        RenderingEngine.rdrEngine.textCanvas[18].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * Screen.height / 320.0f, 1.0f);                 
 
 		RenderingEngine.rdrEngine.setMaterialPass (4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
@@ -1805,7 +1805,7 @@ public class HomeNativeScreen
 			RenderingEngine.rdrEngine.textCanvas[19].text = lastTotalStarsStr;
 		}
         RenderingEngine.rdrEngine.textCanvas[19].transform.position = new Vector3(450 * Screen.width / 480, 307 * Screen.height / 320, 0.0f);                 
-        RenderingEngine.rdrEngine.textCanvas[19].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * (float)Screen.height / 320.0f, 1.0f);                 
+        RenderingEngine.rdrEngine.textCanvas[19].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.5f * Screen.width / 480.0f, RenderingEngine.parentScaleY * 0.5f * Screen.height / 320.0f, 1.0f);                 
 	}
 
     /// <summary>
@@ -1873,7 +1873,7 @@ public class HomeNativeScreen
 		setTexCoords(0.0f, 804.0f / texSize2, 210.0f / texSize2, 804.0f / texSize2, 0.0f, 943.0f / texSize2, 210.0f / texSize2, 943.0f / texSize2);
 
 		setTranslate(-0.0f, 3.0f, 0.0f);
-		setScale(1.0f* (float)(actualWindowHeight) / 320.0f * (480.0f / (float)(actualWindowWidth)), 1.0f, 1.0f);
+		setScale(1.0f* actualWindowHeight / 320.0f * (480.0f / actualWindowWidth), 1.0f, 1.0f);
 		vectorRotate.x = 0.0f;
 		vectorRotate.y = 0.0f;
 		vectorRotate.z = 0.0f;
