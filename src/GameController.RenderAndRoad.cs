@@ -125,7 +125,7 @@ public partial class GameController
 		// Render segment ends
 		// ===================
 		
-		float screenX, screenY, screenW;
+		float screenX, screenY;
 		bool isPlayerRendered = false;
 
 		// Render added blocks and collision detection
@@ -339,7 +339,6 @@ public partial class GameController
 						switch (decelerationCounter)
 						{
 							case 0:
-								v = v;
 								break;
 							case 7:
 								v -= 15;
@@ -546,7 +545,6 @@ public partial class GameController
 				switch (decelerationCounter)
 				{
 				case 0:
-					v = v;
 					break;
 				case 7:
 					v -= 15;

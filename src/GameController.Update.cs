@@ -918,13 +918,13 @@ public partial class GameController
 		{
 			if((segment.p2.world.y-segment.p1.world.y) > 0)
 			{
-				addSegmentEffect(segment.index, 2, playerX + 2.55f,300,305, 11,position + playerZ + 50 + (Game.currentCar!=1?g_height:g_height)+4000);
+				addSegmentEffect(segment.index, 2, playerX + 2.55f,300,305, 11,position + playerZ + 50 + g_height+4000);
 			}else if((segment.p2.world.y-segment.p1.world.y) < 0)
 			{
-				addSegmentEffect(segment.index, 2, playerX + 2.15f,300,305, 11,position + playerZ + 50 + (Game.currentCar!=1?g_height:g_height)+4000);
+				addSegmentEffect(segment.index, 2, playerX + 2.15f,300,305, 11,position + playerZ + 50 + g_height+4000);
 			}else
 			{
-				addSegmentEffect(segment.index, 2, playerX + 2.95f,300,305, 11,position + playerZ + 50 + (Game.currentCar!=1?g_height:g_height)+5000);
+				addSegmentEffect(segment.index, 2, playerX + 2.95f,300,305, 11,position + playerZ + 50 + g_height+5000);
 			}
 
 			// Running on the edge costs a quarter coin per frame, one coin every 4 frames.
@@ -934,13 +934,13 @@ public partial class GameController
 		{
 			if((segment.p2.world.y-segment.p1.world.y) > 0)
 			{
-				addSegmentEffect(segment.index, 2, playerX - 2.45f,300,305, 11,position + playerZ + 50 + (Game.currentCar!=1?g_height:g_height)+4000);
+				addSegmentEffect(segment.index, 2, playerX - 2.45f,300,305, 11,position + playerZ + 50 + g_height+4000);
 			}else if((segment.p2.world.y-segment.p1.world.y) < 0)
 			{
-				addSegmentEffect(segment.index, 2, playerX - 2.05f,300,305, 11,position + playerZ + 50 + (Game.currentCar!=1?g_height:g_height)+4000);
+				addSegmentEffect(segment.index, 2, playerX - 2.05f,300,305, 11,position + playerZ + 50 + g_height+4000);
 			}else
 			{
-				addSegmentEffect(segment.index, 2, playerX - 2.85f,300,305, 11,position + playerZ + 50 + (Game.currentCar!=1?g_height:g_height)+5000);
+				addSegmentEffect(segment.index, 2, playerX - 2.85f,300,305, 11,position + playerZ + 50 + g_height+5000);
 			}
 			coinsLost -= 0.25f;
 
@@ -987,31 +987,31 @@ public partial class GameController
 				{
 					if((segment.p2.world.y-segment.p1.world.y) > 0)
 					{
-						addSegmentEffect(segment.index, 1, playerX - 0.2f + (0.5f + playerX)*0.4f,60f,70f, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
-						addSegmentEffect(segment.index, 1, playerX - 0.3f + (0.5f + playerX)*0.44f,60f,70f, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
+						addSegmentEffect(segment.index, 1, playerX - 0.2f + (0.5f + playerX)*0.4f,60f,70f, 11,position + playerZ + g_height+1000);
+						addSegmentEffect(segment.index, 1, playerX - 0.3f + (0.5f + playerX)*0.44f,60f,70f, 11,position + playerZ + g_height+1000);
 					}else if((segment.p2.world.y-segment.p1.world.y) < 0)
 					{
-						addSegmentEffect(segment.index, 3, playerX - 0.2f + (0.5f + playerX)*0.4f,60f,70f, 9,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
-						addSegmentEffect(segment.index, 3, playerX - 0.3f + (0.5f + playerX)*0.44f,60f,70f, 9,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
+						addSegmentEffect(segment.index, 3, playerX - 0.2f + (0.5f + playerX)*0.4f,60f,70f, 9,position + playerZ + g_height+1000);
+						addSegmentEffect(segment.index, 3, playerX - 0.3f + (0.5f + playerX)*0.44f,60f,70f, 9,position + playerZ + g_height+1000);
 					}else
 					{
-						addSegmentEffect(segment.index, 3, playerX - 0.2f + (0.5f + playerX)*0.4f,60f,70f, 9,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
-						addSegmentEffect(segment.index, 3, playerX - 0.3f + (0.5f + playerX)*0.44f,60f,70f, 9,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
+						addSegmentEffect(segment.index, 3, playerX - 0.2f + (0.5f + playerX)*0.4f,60f,70f, 9,position + playerZ + g_height+1000);
+						addSegmentEffect(segment.index, 3, playerX - 0.3f + (0.5f + playerX)*0.44f,60f,70f, 9,position + playerZ + g_height+1000);
 					}
 				}else{
 
 					if((segment.p2.world.y-segment.p1.world.y) > 0)
 					{
-						addSegmentEffect(segment.index, 1, playerX + 0.2f + (-0.5f + playerX)*0.3f,60f,70f, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
-						addSegmentEffect(segment.index, 1, playerX + 0.3f + (-0.5f + playerX)*0.3f,60f,70f, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
+						addSegmentEffect(segment.index, 1, playerX + 0.2f + (-0.5f + playerX)*0.3f,60f,70f, 11,position + playerZ + g_height+1000);
+						addSegmentEffect(segment.index, 1, playerX + 0.3f + (-0.5f + playerX)*0.3f,60f,70f, 11,position + playerZ + g_height+1000);
 					}else if((segment.p2.world.y-segment.p1.world.y) < 0)
 					{
-						addSegmentEffect(segment.index, 3, playerX + 0.2f + (-0.5f + playerX)*0.3f,60f,70f, 9,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
-						addSegmentEffect(segment.index, 3, playerX + 0.3f + (-0.5f + playerX)*0.3f,60f,70f, 9,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
+						addSegmentEffect(segment.index, 3, playerX + 0.2f + (-0.5f + playerX)*0.3f,60f,70f, 9,position + playerZ + g_height+1000);
+						addSegmentEffect(segment.index, 3, playerX + 0.3f + (-0.5f + playerX)*0.3f,60f,70f, 9,position + playerZ + g_height+1000);
 					}else
 					{
-						addSegmentEffect(segment.index, 3, playerX + 0.2f + (-0.5f + playerX)*0.3f,60f,70f, 9,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
-						addSegmentEffect(segment.index, 3, playerX + 0.3f + (-0.5f + playerX)*0.3f,60f,70f, 9,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
+						addSegmentEffect(segment.index, 3, playerX + 0.2f + (-0.5f + playerX)*0.3f,60f,70f, 9,position + playerZ + g_height+1000);
+						addSegmentEffect(segment.index, 3, playerX + 0.3f + (-0.5f + playerX)*0.3f,60f,70f, 9,position + playerZ + g_height+1000);
 					}
 
 				}
@@ -1027,20 +1027,15 @@ public partial class GameController
 					heroTiltCounter = 10;
 				}
 
-				bool rightDup = true;
-				if(lastYTilt < 0)
-				{
-					rightDup = false;
-				}
 				if(playerX < 0)
 				{
-					addSegmentEffect(segment.index, 3, playerX - 0.3f,60f,70f, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
-					addSegmentEffect(segment.index, 3, playerX - 0.4f,60f,70f, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
+					addSegmentEffect(segment.index, 3, playerX - 0.3f,60f,70f, 11,position + playerZ + g_height+1000);
+					addSegmentEffect(segment.index, 3, playerX - 0.4f,60f,70f, 11,position + playerZ + g_height+1000);
 
 				}else
 				{
-					addSegmentEffect(segment.index, 3, playerX + 0.4f,60f,70f, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
-					addSegmentEffect(segment.index, 3, playerX + 0.5f,60f,70f, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+1000);
+					addSegmentEffect(segment.index, 3, playerX + 0.4f,60f,70f, 11,position + playerZ + g_height+1000);
+					addSegmentEffect(segment.index, 3, playerX + 0.5f,60f,70f, 11,position + playerZ + g_height+1000);
 				}
 			}
 		}
@@ -1059,31 +1054,31 @@ public partial class GameController
 			{
 				if((segment.p2.world.y-segment.p1.world.y) > 0)
 				{
-					addSegmentEffect(segment.index, 1, playerX - 0.1f + (0.8f+playerX)*1,300,305, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+3500);
-					addSegmentEffect(segment.index, 1, playerX - 0.2f + (0.8f+playerX)*1,300,305, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+3500);
+					addSegmentEffect(segment.index, 1, playerX - 0.1f + (0.8f+playerX)*1,300,305, 11,position + playerZ + g_height+3500);
+					addSegmentEffect(segment.index, 1, playerX - 0.2f + (0.8f+playerX)*1,300,305, 11,position + playerZ + g_height+3500);
 				}else if((segment.p2.world.y-segment.p1.world.y) < 0)
 				{
-					addSegmentEffect(segment.index, 1, playerX - 0.1f + (0.8f+playerX)*1,300,305, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+4000);
-					addSegmentEffect(segment.index, 1, playerX - 0.2f + (0.8f+playerX)*1,300,305, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+4000);
+					addSegmentEffect(segment.index, 1, playerX - 0.1f + (0.8f+playerX)*1,300,305, 11,position + playerZ + g_height+4000);
+					addSegmentEffect(segment.index, 1, playerX - 0.2f + (0.8f+playerX)*1,300,305, 11,position + playerZ + g_height+4000);
 				}else
 				{
-					addSegmentEffect(segment.index, 3, playerX - 0.1f + (0.8f+playerX)*1,150,155, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+4000);
-					addSegmentEffect(segment.index, 3, playerX - 0.2f + (0.8f+playerX)*1,150,155, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+4000);
+					addSegmentEffect(segment.index, 3, playerX - 0.1f + (0.8f+playerX)*1,150,155, 11,position + playerZ + g_height+4000);
+					addSegmentEffect(segment.index, 3, playerX - 0.2f + (0.8f+playerX)*1,150,155, 11,position + playerZ + g_height+4000);
 				}
 			}else{
 
 				if((segment.p2.world.y-segment.p1.world.y) > 0)
 				{
-					addSegmentEffect(segment.index, 1, playerX + 0.1f + (-0.5f + playerX)*1,300,305, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+3500);
-					addSegmentEffect(segment.index, 1, playerX + 0.2f + (-0.5f + playerX)*1,300,305, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+3500);
+					addSegmentEffect(segment.index, 1, playerX + 0.1f + (-0.5f + playerX)*1,300,305, 11,position + playerZ + g_height+3500);
+					addSegmentEffect(segment.index, 1, playerX + 0.2f + (-0.5f + playerX)*1,300,305, 11,position + playerZ + g_height+3500);
 				}else if((segment.p2.world.y-segment.p1.world.y) < 0)
 				{
-					addSegmentEffect(segment.index, 1, playerX + 0.1f + (-0.5f + playerX)*1,300,305, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+4000);
-					addSegmentEffect(segment.index, 1, playerX + 0.2f + (-0.5f + playerX)*1,300,305, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+4000);
+					addSegmentEffect(segment.index, 1, playerX + 0.1f + (-0.5f + playerX)*1,300,305, 11,position + playerZ + g_height+4000);
+					addSegmentEffect(segment.index, 1, playerX + 0.2f + (-0.5f + playerX)*1,300,305, 11,position + playerZ + g_height+4000);
 				}else
 				{
-					addSegmentEffect(segment.index, 3, playerX + 0.1f + (-0.5f + playerX)*1,150,155, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+4000);
-					addSegmentEffect(segment.index, 3, playerX + 0.2f + (-0.5f + playerX)*1,150,155, 11,position + playerZ + (Game.currentCar!=1?g_height:g_height)+4000);
+					addSegmentEffect(segment.index, 3, playerX + 0.1f + (-0.5f + playerX)*1,150,155, 11,position + playerZ + g_height+4000);
+					addSegmentEffect(segment.index, 3, playerX + 0.2f + (-0.5f + playerX)*1,150,155, 11,position + playerZ + g_height+4000);
 				}
 
 			}

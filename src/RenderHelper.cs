@@ -7,7 +7,6 @@ using UnityEngine;
 /// nested.
 /// </summary>
 public class RenderHelper  {
-	private int currentTextureNumber = 0;
 	public static int renderTutCounter = 0;
 	/// <summary>
 	/// This is the textCanvas slot offset for CONVICT labels, starting at slot 4. Nothing in this
@@ -311,48 +310,31 @@ public class RenderHelper  {
 		if (background == 19) {
 			txtw = 512f;
 			txth = 128f;
-			sourceX = sourceX;
 			sourceY = txth - sourceY;
-			sourceW = sourceW;
-			sourceH = sourceH;						
 		} else if (background == 100) {
 			txtw = 1024f;
 			txth = 1024f;
-			sourceX = sourceX;
 			sourceY = txth - sourceY;
-			sourceW = sourceW;
-			sourceH = sourceH;						
 		} else if (background == 1) {
 			origx = destX;
 			txtw = 1024f;
 			txth = 1024f;
-			sourceX = sourceX;
 			sourceY = txth - sourceY;
-			sourceW = sourceW;
-			sourceH = sourceH;						
 		} else if (background == 3 || background == 4 || background == 8 || background == 9) {
 			origx = destX;
 			txtw = 1024f;
 			txth = 1024f;
-			sourceX = sourceX;
 			sourceY = txth - sourceY;
-			sourceW = sourceW;
-			sourceH = sourceH;						
 		} else if (background == 0) {
 			txtw = 512f;
 			txth = 512f;
-			sourceX = sourceX;
 			sourceY = txth - sourceY;
-			sourceW = sourceW;
-			sourceH = sourceH;						
 		}
 		else if (background == 7) {
 			txtw = 128;
 			txth = 64f;
-			sourceX = sourceX ;
 			sourceY = txth-sourceY;
 			sourceW *= 100f;
-			sourceH = sourceH;						
 		}else if (background == 10) {	
 			txtw = 1f;
 			txth = 1f;
@@ -504,10 +486,7 @@ public class RenderHelper  {
 		float txtw = 512f;
 		float txth = 64f;
 
-		sourceX = sourceX ;
 		sourceY = txth-sourceY ;
-		sourceW = sourceW ;
-		sourceH = sourceH ;
 		
 		texCoords [0] = 0f + sourceX / txtw;
 		texCoords [1] = 0f + (sourceY - sourceH) / txth;
@@ -758,16 +737,9 @@ public class RenderHelper  {
 		float w = 0f;
 		float h = 0f;
 
-		float sourceX = 0;
-		float sourceW = 64;
-		float sourceY = 0;
-		float sourceH = 64;
-		
 		float totalw = destX;
 		float totalh = destY;
 		float rotate = initialBlock.angle;
-		float txtw = 0;
-		float txth = 0;
 		float sizeX = 1f;
 		float sizeY = 1f;
 
@@ -775,13 +747,6 @@ public class RenderHelper  {
 		h = initialBlock.height*scale*width/2*(GameController.SPRITES_SCALE*roadWidth);
 		destY = 320 - destY;
 
-		txtw = 256;
-		txth = 256;
-		sourceH= 256;
-		sourceW = 50;
-
-		sourceX = 0;
-		sourceY = 0;
 		RenderingEngine.rdrEngine.setMaterialPass(1);
 
 		totalw = destX;
@@ -1168,13 +1133,6 @@ public class RenderHelper  {
 
 			dx = car.lastCurrentX;
 				
-			if(lastdx-car.lastCurrentX > 10 || lastdx-car.lastCurrentX < -10)
-			{
-				if(car.type == 0)
-				{
-					car.lastCurrentX = car.lastCurrentX;
-				}
-			}
 
 			// Only the size of the angle picks the cell. The side is given by mirroring when
 			// xOffset is negative (the last drawImage argument).
@@ -1260,10 +1218,7 @@ public class RenderHelper  {
 		float txtw = 1024f;
 		float txth = 1024f;
 
-		sourceX = sourceX ;
 		sourceY = txth-sourceY ;
-		sourceW = sourceW ;
-		sourceH= sourceH ;
 		
 		texCoords [0] = 0f + sourceX / txtw;
 		texCoords [1] = 0f + (sourceY - sourceH) / txth;
