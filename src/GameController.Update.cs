@@ -86,7 +86,7 @@ public partial class GameController
 
 				RenderingEngine.rdrEngine.showGameOver();
 
-				if(Common.currentMode != 0)
+				if(Common.currentMode != MODE.CRUISE)
 				{
 					starsEarned = robbersCaught;
 					Common.counterStampMission = 1;

@@ -373,7 +373,7 @@ public class HomeNativeScreen
 
                         // Mode 0 is the endless run. It shows the ranks panel and never a Next
                         // button.
-                        if (Common.currentMode == 0)
+                        if (Common.currentMode == MODE.CRUISE)
                         {
                             RenderingEngine.rdrEngine.rankTabRanksInfo.SetActive(true);
                             RenderingEngine.rdrEngine.gameOverScreenNextButton.gameObject.SetActive(false);
@@ -384,7 +384,7 @@ public class HomeNativeScreen
                             // Next is offered only in mission modes 1 to 14 whose own star count
                             // is above 0. This matches the unlock rule for the following block.
                             // Mode 15 never gets Next.
-                            if (Common.currentMode != 0 && Common.currentMode != 15 && Common.starsCollected[Common.currentMode] > 0)
+                            if (Common.currentMode != MODE.CRUISE && Common.currentMode != 15 && Common.starsCollected[Common.currentMode] > 0)
                             {
                                 RenderingEngine.rdrEngine.gameOverScreenNextButton.gameObject.SetActive(true);
                             }
@@ -525,7 +525,7 @@ public class HomeNativeScreen
                 RenderProfileView();
                 break;
             case 5 :
-                    if (Common.currentMode == 0)
+                    if (Common.currentMode == MODE.CRUISE)
                     {
                         RenderGameOverEndless();
                     }

@@ -1676,7 +1676,7 @@ public class RenderHelper  {
 
 		// Mode 0 shows one star and a count. Other modes draw 3 empty slots and then overlay one
 		// filled star per convict caught, 24 px apart, so a fourth would land at x 92.
-		if (Common.currentMode == 0) {
+		if (Common.currentMode == MODE.CRUISE) {
 			vertices [0].x = -20f;
 			vertices [0].y = -18f;
 			vertices [1].x = 20f;
@@ -1902,7 +1902,7 @@ public class RenderHelper  {
 			RenderingEngine.rdrEngine.textCanvas[0].transform.position = new Vector3 (40*Screen.width / 480, 293* Screen.height / 320, 0);
 			RenderingEngine.rdrEngine.textCanvas[0].transform.localScale = new Vector3(RenderingEngine.parentScaleX * 0.4f * Screen.width / 480, RenderingEngine.parentScaleY * 0.5f*Screen.height/320, 1);
 
-		if (Common.currentMode == 0) {
+		if (Common.currentMode == MODE.CRUISE) {
 				if(lastCurrentStar != GameController.gameInstance.robbersCaught)
 				{
 					CurrentstarsNumber = (GameController.gameInstance.robbersCaught).ToString ();
@@ -1947,7 +1947,7 @@ public class RenderHelper  {
 
 		int i = 0;
 		float distanceAhead;
-		while (i < (Common.currentMode != 0 ? 3 : Common.NUMBEROFCONVICTSINENDLESS) && GameController.gameInstance.cars.Count > i)
+		while (i < (Common.currentMode != MODE.CRUISE ? 3 : Common.NUMBEROFCONVICTSINENDLESS) && GameController.gameInstance.cars.Count > i)
 		{
 			distanceAhead = (GameController.gameInstance.cars[i].z - (GameController.gameInstance.position + GameController.gameInstance.playerZ)) * 0.002f;
 			if(distanceAhead >= -5)
