@@ -667,7 +667,7 @@ public class HomeNativeScreen
 			setColor(1.0f, 1.0f, 1.0f, alphaMissionScreen);
 		
 			RenderingEngine.rdrEngine.setMaterialPass (4);
-			setVerticess(-18.0f, -18.0f, -2.5f, 18.0f, -18.0f, -2.5f, -18.0f, 18.0f, -2.5f, 18.0f, 18.0f, -2.5f);
+			setVertices(-18.0f, -18.0f, -2.5f, 18.0f, -18.0f, -2.5f, -18.0f, 18.0f, -2.5f, 18.0f, 18.0f, -2.5f);
 			float texSize2 = 1024.0f;
 			float texSize3 = 1024.0f;
 			setTexCoords(494.0f / texSize2, (texSize3 - 220.0f - 30.0f) / texSize3, 524.0f / texSize2, (texSize3 - 220.0f - 30.0f) / texSize3, 494.0f / texSize2, (texSize3 - 220.0f) / texSize3, 524.0f / texSize2, (texSize3 - 220.0f) / texSize3);
@@ -699,7 +699,7 @@ public class HomeNativeScreen
     {
         RenderingEngine.rdrEngine.setMaterialPass(4);
         setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(-55.0f, -37.5f, -2.5f, 55.0f, -37.5f, -2.5f, -55.0f, 37.5f, -2.5f, 55.0f, 37.5f, -2.5f);
+		setVertices(-55.0f, -37.5f, -2.5f, 55.0f, -37.5f, -2.5f, -55.0f, 37.5f, -2.5f, 55.0f, 37.5f, -2.5f);
 		float texSize = 1024.0f;
 		float texSize1 = 1024.0f;
 		float diff = 0.0f;
@@ -771,7 +771,7 @@ public class HomeNativeScreen
 		for(int i = 0; i < 3; i++)
 		{
 			setColor(1.0f, 1.0f, 1.0f, 1.0f);
-			setVerticess(-16.5f, -16.5f, -2.5f, 16.5f, -16.5f, -2.5f, -16.5f, 16.5f, -2.5f, 16.5f, 16.5f, -2.5f);
+			setVertices(-16.5f, -16.5f, -2.5f, 16.5f, -16.5f, -2.5f, -16.5f, 16.5f, -2.5f, 16.5f, 16.5f, -2.5f);
 			float texSize2 = 1024.0f;
 			float texSize3 = 1024.0f;
 			setTexCoords(326.0f / texSize2, (texSize3 - 323.0f - 84.0f) / texSize3, 424.0f / texSize2, (texSize3 - 323.0f - 84.0f) / texSize3, 326.0f / texSize2, (texSize3 - 323.0f) / texSize3, 424.0f / texSize2, (texSize3 - 323.0f) / texSize3);
@@ -822,7 +822,7 @@ public class HomeNativeScreen
 				else
 				{
 					setColor(1.0f, 1.0f, 1.0f, 1.0f);
-					setVerticess(-16.5f, -16.5f, -2.5f, 16.5f, -16.5f, -2.5f, -16.5f, 16.5f, -2.5f, 16.5f, 16.5f, -2.5f);
+					setVertices(-16.5f, -16.5f, -2.5f, 16.5f, -16.5f, -2.5f, -16.5f, 16.5f, -2.5f, 16.5f, 16.5f, -2.5f);
 					float texSize2 = 1024.0f;
 					float texSize3 = 1024.0f;
 					setTexCoords(326.0f / texSize2, (texSize3 - 229.0f - 84.0f) / texSize3, 424.0f / texSize2, (texSize3 - 229.0f - 84.0f) / texSize3, 326.0f / texSize2, (texSize3 - 229.0f) / texSize3, 424.0f / texSize2, (texSize3 - 229.0f) / texSize3);
@@ -942,7 +942,7 @@ public class HomeNativeScreen
     /// Fills the shared vertex buffer. The z values are kept but never reach GL, because
     /// globalGLDraw writes 0.
     /// </summary>
-    public static void setVerticess(float a1, float a2, float a3, float b1, float b2, float b3, float c1, float c2, float c3, float d1, float d2, float d3)
+    public static void setVertices(float a1, float a2, float a3, float b1, float b2, float b3, float c1, float c2, float c3, float d1, float d2, float d3)
     {
 		vertices[0].x = a1;
 		vertices[0].y = a2;
@@ -983,7 +983,7 @@ public class HomeNativeScreen
     /// <summary>
     /// Emits the shared quad as a triangle strip: bottom-left, bottom-right, top-left, top-right,
     /// which covers the rectangle with two triangles. z is always written as 0, whatever
-    /// setVerticess stored.
+    /// setVertices stored.
     /// </summary>
     public static void globalGLDraw()
     {
@@ -1004,7 +1004,7 @@ public class HomeNativeScreen
 		float yDiff = -5.0f;
 		setColor(1.0f, 1.0f, 1.0f, alphaMissionScreen);
 		RenderingEngine.rdrEngine.setMaterialPass (4);
-		setVerticess(-70.0f, -8.0f, -2.5f, 70.0f, -8.0f, -2.5f, -70.0f, 8.0f, -2.5f, 70.0f, 8.0f, -2.5f);
+		setVertices(-70.0f, -8.0f, -2.5f, 70.0f, -8.0f, -2.5f, -70.0f, 8.0f, -2.5f, 70.0f, 8.0f, -2.5f);
 		float texSize2 = 1024.0f;
 		float texSize3 = 1024.0f;
 		setTexCoords(12.0f / texSize2, (texSize3 - 242.0f - 45.0f) / texSize3, 302.0f / texSize2, (texSize3 - 242.0f - 45.0f) / texSize3, 12.0f / texSize2, (texSize3 - 242.0f) / texSize3, 302.0f / texSize2, (texSize3 - 242.0f) / texSize3);
@@ -1133,7 +1133,7 @@ public class HomeNativeScreen
     {
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
 		RenderingEngine.rdrEngine.setMaterialPass (18);
-		setVerticess(13.0f, 169.0f, -2.5f, 104.0f, 169.0f, -2.5f, 13.0f, 218.0f, -2.5f, 104.0f, 218.0f, -2.5f);
+		setVertices(13.0f, 169.0f, -2.5f, 104.0f, 169.0f, -2.5f, 13.0f, 218.0f, -2.5f, 104.0f, 218.0f, -2.5f);
 		setTexCoords(0.0f, 0.0f, 1.0f, 0.0f, 0.0f, 1.0f, 1.0f, 1.0f);
 		
 		// Resets the model matrix, because this quad is given in absolute design coordinates and a
@@ -1146,7 +1146,7 @@ public class HomeNativeScreen
 		
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
 		RenderingEngine.rdrEngine.setMaterialPass (4);
-		setVerticess(-11.0f, -11.0f, -2.5f, 11.0f, -11.0f, -2.5f, -11.0f, 11.0f, -2.5f, 11.0f, 11.0f, -2.5f);
+		setVertices(-11.0f, -11.0f, -2.5f, 11.0f, -11.0f, -2.5f, -11.0f, 11.0f, -2.5f, 11.0f, 11.0f, -2.5f);
 		float texSize2 = 1024.0f;
 		float texSize3 = 1024.0f; 
 		setTexCoords(214.0f / texSize2, (texSize3 - 104.0f - 128.0f) / texSize3, 344.0f / texSize2, (texSize3 - 104.0f - 128.0f) / texSize3, 214.0f / texSize2, (texSize3 - 104.0f) / texSize3, 344.0f / texSize2, (texSize3 - 104.0f) / texSize3);
@@ -1167,7 +1167,7 @@ public class HomeNativeScreen
 		
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
 		RenderingEngine.rdrEngine.setMaterialPass (4);
-		setVerticess(-7.0f, -8.0f, -2.5f, 7.0f, -8.0f, -2.5f, -7.0f, 8.0f, -2.5f, 7.0f, 8.0f, -2.5f);
+		setVertices(-7.0f, -8.0f, -2.5f, 7.0f, -8.0f, -2.5f, -7.0f, 8.0f, -2.5f, 7.0f, 8.0f, -2.5f);
 		float texSize4 = 1024.0f;
 		float texSize5 = 1024.0f; 
 		setTexCoords(330.0f / texSize4, (texSize5 - 228.0f - 84.0f) / texSize5, 418.0f / texSize4, (texSize5 - 228.0f - 84.0f) / texSize5, 330.0f / texSize4, (texSize5 - 228.0f) / texSize5, 418.0f / texSize4, (texSize5 - 228.0f) / texSize5);
@@ -1236,7 +1236,7 @@ public class HomeNativeScreen
 	{
 		setColor(1.0f, 1.0f, 1.0f, 0.4f);
     	RenderingEngine.rdrEngine.setMaterialPass (4);
-		setVerticess(-0.5f, -0.5f, -2.5f, 0.5f, -0.5f, -2.5f, -0.5f, 0.5f, -2.5f, 0.5f, 0.5f, -2.5f);
+		setVertices(-0.5f, -0.5f, -2.5f, 0.5f, -0.5f, -2.5f, -0.5f, 0.5f, -2.5f, 0.5f, 0.5f, -2.5f);
 		float texSize = 1024.0f;
 		float texSize1 = 1024.0f;
 		
@@ -1343,7 +1343,7 @@ public class HomeNativeScreen
 	{
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
 		RenderingEngine.rdrEngine.setMaterialPass(23);
-		setVerticess(0.0f, 82.0f, -2.5f, 480.0f, 82.0f, -2.5f, 0.0f, 307.0f, -2.5f, 480.0f, 307.0f, -2.5f);
+		setVertices(0.0f, 82.0f, -2.5f, 480.0f, 82.0f, -2.5f, 0.0f, 307.0f, -2.5f, 480.0f, 307.0f, -2.5f);
 		// u runs 0 to 100 across the 480-unit strip, tiling the glass texture when it wraps.
 		setTexCoords(0.0f, 0.0f, 100.0f, 0.0f, 0.0f, 1.0f, 100.0f, 1.0f);
 		GL.MultMatrix(matIdt);
@@ -1357,7 +1357,7 @@ public class HomeNativeScreen
 	{
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
 		RenderingEngine.rdrEngine.setMaterialPass(4);
-		setVerticess(-30.0f, -180.0f, -2.5f, 30.0f, -180.0f, -2.5f, -30.0f, 0.0f, -2.5f, 30.0f, 0.0f, -2.5f);
+		setVertices(-30.0f, -180.0f, -2.5f, 30.0f, -180.0f, -2.5f, -30.0f, 0.0f, -2.5f, 30.0f, 0.0f, -2.5f);
 		float texSize = 1024.0f;
 		float texSize1 = 1024.0f;
 		
@@ -1417,7 +1417,7 @@ public class HomeNativeScreen
 	{
 		setColor(1.0f, 1.0f, 1.0f, 0.2f);
 		RenderingEngine.rdrEngine.setMaterialPass(10);
-		setVerticess(-30.0f, -600.0f, -2.5f, 30.0f, -600.0f, -2.5f, -30.0f, 0.0f, -2.5f, 30.0f, 0.0f, -2.5f);
+		setVertices(-30.0f, -600.0f, -2.5f, 30.0f, -600.0f, -2.5f, -30.0f, 0.0f, -2.5f, 30.0f, 0.0f, -2.5f);
 		// v runs 0 to 50, so the texture tiles along the 600-unit beam if its wrap mode repeats.
 		setTexCoords(0.0f, 0.0f, 1.0f, 0.0f, 0.0f, 50.0f, 1.0f, 50.0f);
 	   	setTranslate(430.0f, 320.0f, 0.0f);
@@ -1487,7 +1487,7 @@ public class HomeNativeScreen
 	{
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
 		RenderingEngine.rdrEngine.setMaterialPass (18);
-		setVerticess(130.0f, 134.0f, -2.5f, 385.0f, 134.0f, -2.5f, 130.0f, 272.0f, -2.5f, 385.0f, 272.0f, -2.5f);
+		setVertices(130.0f, 134.0f, -2.5f, 385.0f, 134.0f, -2.5f, 130.0f, 272.0f, -2.5f, 385.0f, 272.0f, -2.5f);
 		// u runs 0 to 50, tiling the backdrop horizontally across the 255-unit panel.
 		setTexCoords(0.0f, 0.0f, 50.0f, 0.0f, 0.0f, 1.0f, 50.0f, 1.0f);
 		
@@ -1506,7 +1506,7 @@ public class HomeNativeScreen
 	{
 		RenderingEngine.rdrEngine.setMaterialPass (4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(-90.0f, -32.0f, -2.5f, 90.0f, -32.0f, -2.5f, -90.0f, 37.0f, -2.5f, 90.0f, 37.0f, -2.5f);
+		setVertices(-90.0f, -32.0f, -2.5f, 90.0f, -32.0f, -2.5f, -90.0f, 37.0f, -2.5f, 90.0f, 37.0f, -2.5f);
 		float texSize = 1024.0f;
 		float texSize1 = 1024.0f;
 		setTexCoords(764.0f / texSize, (texSize1 - 93.0f - 64.0f) / texSize1, 1021.0f / texSize, (texSize1 - 93.0f - 64.0f) / texSize1, 764.0f / texSize, (texSize1 - 93.0f) / texSize1, 1021.0f / texSize, (texSize1 - 93.0f) / texSize1);
@@ -1526,7 +1526,7 @@ public class HomeNativeScreen
 		GL.End();
 		RenderingEngine.rdrEngine.setMaterialPass (4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(-90.0f, -25.0f, -2.5f, 90.0f, -25.0f, -2.5f, -90.0f, 25.0f, -2.5f, 90.0f, 25.0f, -2.5f);
+		setVertices(-90.0f, -25.0f, -2.5f, 90.0f, -25.0f, -2.5f, -90.0f, 25.0f, -2.5f, 90.0f, 25.0f, -2.5f);
 		float texSize2 = 1024.0f;
 		float texSize3 = 1024.0f;
 		// Car n reads atlas rows 176 + 71n to 176 + 71(n + 1) from the top. For example, car 3
@@ -1609,7 +1609,7 @@ public class HomeNativeScreen
 	{
 		RenderingEngine.rdrEngine.setMaterialPass(4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(-89.0f, -50.0f, -2.5f, 89.0f, -50.0f, -2.5f, -89.0f, 50.0f, -2.5f, 89.0f, 50.0f, -2.5f);
+		setVertices(-89.0f, -50.0f, -2.5f, 89.0f, -50.0f, -2.5f, -89.0f, 50.0f, -2.5f, 89.0f, 50.0f, -2.5f);
 
 		float texSize2 = 1024.0f;
 		float texSize3 = 1024.0f;
@@ -1650,7 +1650,7 @@ public class HomeNativeScreen
 		float texSize3 = 1024.0f;
 		// posTop is the top edge, and the quad extends posH downward. Texture rows are taken from
 		// texTop down by texH.
-		setVerticess(posLeft, posTop - posH, -2.5f, posLeft + posW, posTop - posH, -2.5f, posLeft, posTop, -2.5f, posLeft + posW, posTop, -2.5f);
+		setVertices(posLeft, posTop - posH, -2.5f, posLeft + posW, posTop - posH, -2.5f, posLeft, posTop, -2.5f, posLeft + posW, posTop, -2.5f);
 		setTexCoords(texLeft / texSize2, (texSize3 - (texTop + texH)) / texSize3, (texLeft + texW) / texSize2, (texSize3 - (texTop + texH)) / texSize3, texLeft / texSize2, (texSize3 - texTop) / texSize3, (texLeft + texW) / texSize2, (texSize3 - texTop) / texSize3);
 		GL.MultMatrix(matIdt);
 		GL.Begin(GL.TRIANGLE_STRIP);
@@ -1663,7 +1663,7 @@ public class HomeNativeScreen
 	{
 		RenderingEngine.rdrEngine.setMaterialPass(4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(-10.0f, -10.0f, -2.5f, 10.0f, -10.0f, -2.5f, -10.0f, 10.0f, -2.5f, 10.0f, 10.0f, -2.5f);
+		setVertices(-10.0f, -10.0f, -2.5f, 10.0f, -10.0f, -2.5f, -10.0f, 10.0f, -2.5f, 10.0f, 10.0f, -2.5f);
 		float texSize2 = 1024.0f;
 		float texSize3 = 1024.0f;
 		// Type 0 reads columns 674 to 749 and type 1 reads 584 to 659. The 75-pixel image is drawn
@@ -1687,7 +1687,7 @@ public class HomeNativeScreen
 	{
 		RenderingEngine.rdrEngine.setMaterialPass(4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(-10.0f, -10.0f, -2.5f, 10.0f, -10.0f, -2.5f, -10.0f, 10.0f, -2.5f, 10.0f, 10.0f, -2.5f);
+		setVertices(-10.0f, -10.0f, -2.5f, 10.0f, -10.0f, -2.5f, -10.0f, 10.0f, -2.5f, 10.0f, 10.0f, -2.5f);
 		float texSize2 = 1024.0f;
 		float texSize3 = 1024.0f;
 		setTexCoords(540.0f / texSize2, (texSize3 - 252.0f) / texSize3, 567.0f / texSize2, (texSize3 - 252.0f) / texSize3, 540.0f / texSize2, (texSize3 - 225.0f) / texSize3, 567.0f / texSize2, (texSize3 - 225.0f) / texSize3);
@@ -1747,7 +1747,7 @@ public class HomeNativeScreen
 	{
 		RenderingEngine.rdrEngine.setMaterialPass (20);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(0.0f, 0.0f, -2.5f, 480.0f, 0.0f, -2.5f, 0.0f, 320.0f, -2.5f, 480.0f, 320.0f, -2.5f);
+		setVertices(0.0f, 0.0f, -2.5f, 480.0f, 0.0f, -2.5f, 0.0f, 320.0f, -2.5f, 480.0f, 320.0f, -2.5f);
 		setTexCoords(0.0f, 0.0f, 8.0f, 0.0f, 0.0f, 1.0f, 8.0f, 1.0f);
 		GL.MultMatrix(matIdt);
 		GL.Begin(GL.TRIANGLE_STRIP);
@@ -1781,7 +1781,7 @@ public class HomeNativeScreen
 
 		RenderingEngine.rdrEngine.setMaterialPass (4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(-7.0f, -7.0f, -2.5f, 7.0f, -7.0f, -2.5f, -7.0f, 7.0f, -2.5f, 7.0f, 7.0f, -2.5f);
+		setVertices(-7.0f, -7.0f, -2.5f, 7.0f, -7.0f, -2.5f, -7.0f, 7.0f, -2.5f, 7.0f, 7.0f, -2.5f);
 		float texSize = 1024.0f;
 		float texSize1 = 1024.0f;
 		setTexCoords(102.0f / texSize, (texSize1 - 169.0f) / texSize1, 144.0f / texSize, (texSize1 - 169.0f) / texSize1, 102.0f / texSize, (texSize1 - 169.0f + 51.0f) / texSize1, 144.0f / texSize, (texSize1 - 169.0f + 51.0f) / texSize1);
@@ -1816,7 +1816,7 @@ public class HomeNativeScreen
     {
 		RenderingEngine.rdrEngine.setMaterialPass (4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(368.0f, 49.0f, -2.5f, 459.0f, 49.0f, -2.5f, 368.0f, 138.0f, -2.5f, 459.0f, 138.0f, -2.5f);
+		setVertices(368.0f, 49.0f, -2.5f, 459.0f, 49.0f, -2.5f, 368.0f, 138.0f, -2.5f, 459.0f, 138.0f, -2.5f);
 		float texSize = 1024.0f;
 		float texSize1 = 1024.0f;
 		setTexCoords(415.0f / texSize, (texSize1 - 2.0f - 104.0f) / texSize1, 511.0f / texSize, (texSize1 - 2.0f - 104.0f) / texSize1, 415.0f / texSize, (texSize1 - 2.0f - 0.0f) / texSize1, 511.0f / texSize, (texSize1 - 2.0f - 0.0f) / texSize1);
@@ -1825,7 +1825,7 @@ public class HomeNativeScreen
 		GL.Color(renderColorObject);
 		globalGLDraw();
 		GL.End();
-		setVerticess(-41.0f, -15.0f, -2.5f, 41.0f, -15.0f, -2.5f, -41.0f, 15.0f, -2.5f, 41.0f, 15.0f, -2.5f);
+		setVertices(-41.0f, -15.0f, -2.5f, 41.0f, -15.0f, -2.5f, -41.0f, 15.0f, -2.5f, 41.0f, 15.0f, -2.5f);
 		setTexCoords(279.0f / texSize, (texSize1 - 44.0f) / texSize1, 402.0f / texSize, (texSize1 - 44.0f) / texSize1, 279.0f / texSize, (texSize1 - 1.0f - 0.0f) / texSize1, 402.0f / texSize, (texSize1 - 1.0f - 0.0f) / texSize1);
 		setTranslate(412.0f, 92.0f, 0.0f);
 		setScale(1.0f, 1.0f, 1.0f);
@@ -1866,7 +1866,7 @@ public class HomeNativeScreen
 	{
 		RenderingEngine.rdrEngine.setMaterialPass(4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(0.0f, 228.0f, -2.5f, 113.0f, 228.0f, -2.5f, 0.0f, 320.0f, -2.5f, 113.0f, 320.0f, -2.5f);
+		setVertices(0.0f, 228.0f, -2.5f, 113.0f, 228.0f, -2.5f, 0.0f, 320.0f, -2.5f, 113.0f, 320.0f, -2.5f);
 		float texSize2 = 1024.0f;
 		// These v values are used as they are, not as 1024 minus a top offset like the other atlas
 		// reads.
@@ -1893,7 +1893,7 @@ public class HomeNativeScreen
     {
         RenderingEngine.rdrEngine.setMaterialPass(14);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(0.0f, 0.0f, 0.0f, 340.0f, 0.0f, 0.0f, 0.0f, 320.0f, 0.0f, 340.0f, 320.0f, 0.0f);
+		setVertices(0.0f, 0.0f, 0.0f, 340.0f, 0.0f, 0.0f, 0.0f, 320.0f, 0.0f, 340.0f, 320.0f, 0.0f);
 		setTexCoords(0.0f, 0.0f, 1.0f, 0.0f, 0.0f, 1.0f, 1.0f, 1.0f);
 		setTranslate(70.0f, 0.0f, 0.0f);
 		setScale(1.0f, 1.0f, 1.0f);
@@ -1917,7 +1917,7 @@ public class HomeNativeScreen
     {
 		RenderingEngine.rdrEngine.setMaterialPass(4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(0.0f, -2.0f, -2.5f, 257.0f, -2.0f, -2.5f, 0.0f, 192.0f, -2.5f, 257.0f, 192.0f, -2.5f);
+		setVertices(0.0f, -2.0f, -2.5f, 257.0f, -2.0f, -2.5f, 0.0f, 192.0f, -2.5f, 257.0f, 192.0f, -2.5f);
 		// Fractions of the 1024 atlas, written out directly rather than computed.
 		setTexCoords(0.4248046875f, 0.5410156250f, 0.7480468750f, 0.541015625f, 0.4248046875f, 0.7519531250f, 0.7480468750f, 0.7519531250f);
 		GL.MultMatrix(matIdt);
@@ -1928,7 +1928,7 @@ public class HomeNativeScreen
 
 		RenderingEngine.rdrEngine.setMaterialPass(4);
 		setColor(1.0f, 1.0f, 1.0f, 1.0f);
-		setVerticess(223.0f, -2.0f, -2.5f, 482.0f, -2.0f, -2.5f, 223.0f, 192.0f, -2.5f, 482.0f, 192.0f, -2.5f);
+		setVertices(223.0f, -2.0f, -2.5f, 482.0f, -2.0f, -2.5f, 223.0f, 192.0f, -2.5f, 482.0f, 192.0f, -2.5f);
 		setTexCoords(0.4248046875f, 0.3125000000f, 0.7460937500f, 0.3125f, 0.4248046875f, 0.5234375000f, 0.7460937500f, 0.5234375f);
 		GL.MultMatrix(matIdt);
 		GL.Begin(GL.TRIANGLE_STRIP);
