@@ -436,7 +436,7 @@ public partial class GameController
 					screenY	= roadSegment.p1.screen.y;
 					
 					float uv = 1 - ((((roadSegment.looped)? trackLength : 0) + roadSegment.p1.world.z) - this.position)/(drawDistance*segmentLength);
-					RenderInst.spritebanner(width, height, resolution, roadWidth, sprites, Common.TYPE_BANNER_1, scale, screenX, screenY, (((banner2.offset < 0)) ? 0 : -1), -1, roadSegment.clip, banner2.width, banner2.height, uv, banner2.type, banner2.starNumber);	
+					RenderInst.spriteBanner(width, height, resolution, roadWidth, sprites, Common.TYPE_BANNER_1, scale, screenX, screenY, (((banner2.offset < 0)) ? 0 : -1), -1, roadSegment.clip, banner2.width, banner2.height, uv, banner2.type, banner2.starNumber);	
 				}
 			}// if banner exists
 			
@@ -450,7 +450,7 @@ public partial class GameController
 					screenY	= roadSegment.p1.screen.y;
 					
 					float uv = 1 - ((((roadSegment.looped)? trackLength : 0) + roadSegment.p1.world.z) - this.position)/(drawDistance*segmentLength);
-					RenderInst.spritebanner(width, height, resolution, roadWidth, sprites, Common.TYPE_BANNER_1, scale, screenX, screenY, (((banner1.offset < 0)) ? 0 : -1), -1, roadSegment.clip, banner1.width, banner1.height, uv, banner1.type, banner1.starNumber);	
+					RenderInst.spriteBanner(width, height, resolution, roadWidth, sprites, Common.TYPE_BANNER_1, scale, screenX, screenY, (((banner1.offset < 0)) ? 0 : -1), -1, roadSegment.clip, banner1.width, banner1.height, uv, banner1.type, banner1.starNumber);	
 				}
 			}// if banner exists
 			// Render other objects ends

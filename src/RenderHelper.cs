@@ -835,7 +835,7 @@ public class RenderHelper  {
 	/// in slots 2, 21 and 24 with values in 20, 23 and 25. Positions are multiplied by
 	/// Screen.width/480 and Screen.height/320, with y flipped.
 	/// </summary>
-	public void spritebanner(float width, float height, float resolution, float roadWidth, int sprites, int objectType, float scale, float destX, float destY, float offsetX, float offsetY, float clipY, float objectWidth, float objectHeight, float factor, int type, float starNumber)
+	public void spriteBanner(float width, float height, float resolution, float roadWidth, int sprites, int objectType, float scale, float destX, float destY, float offsetX, float offsetY, float clipY, float objectWidth, float objectHeight, float factor, int type, float starNumber)
 	{
 		float w = objectWidth * scale * width / 2 * (GameController.SPRITES_SCALE * roadWidth);
 		float h = objectHeight * scale * width / 2 * (GameController.SPRITES_SCALE * roadWidth);
