@@ -228,8 +228,7 @@ public partial class GameController
 					float scale = cameraDepth/((roadSegment.p1.camera.z) + percent*segmentLength);
 					screenY = (height/2) - (cameraDepth/playerZ) * UtilInst.interpolate(roadSegment.p1.camera.y, roadSegment.p2.camera.y, percent) * (height/2); 
 					
-					float rotate = (effects.type == 1 || effects.type == 2)? 0 : 0;
-					screenX = roadSegment.p1.screen.x + scale*(effects.offset + rotate)*roadWidth*(width/2);
+					screenX = roadSegment.p1.screen.x + scale*effects.offset*roadWidth*(width/2);
 				
 					RenderInst.spriteEffect(width, height, resolution, scale, screenX, screenY, roadWidth, roadSegment, effects);
 					effects.counter --;

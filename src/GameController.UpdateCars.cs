@@ -645,7 +645,7 @@ public partial class GameController
 			if (((segment.index <= playerSegment.index) && (segment.index >= playerSegment.index-2) && (car.speedCar > speed) && (UtilInst.overlap(playerX, playerW, car.offset, carW, 0.6f))))
 			{
 
-				float accel = car.type != 0 ? 0.25f : 0.25f;
+				float accel = 0.25f;
 
 				if (playerX > accel)
 				{
@@ -672,11 +672,9 @@ public partial class GameController
 
 					float otherCarW = otherCarSizes[otherCar.type, 0] * SPRITES_SCALE;
 					float addVal=0.6f;
-					if(otherCar.type==1)
-						addVal=0.6f;
 					if ((car.speedCar > otherCar.speedCar) && UtilInst.overlap(car.offset, carW, otherCar.offset, otherCarW, addVal))
 					{
-						float accel = car.type != 0 ? 0.25f : 0.25f;
+						float accel = 0.25f;
 						if (otherCar.offset > accel)
 						{
 							dir = -0.1f;
@@ -722,9 +720,9 @@ public partial class GameController
 		// With nothing to avoid, cars outside ±0.72 drift back at 0.05 per frame; on the home
 		// screen the right limit is 0.2.
 		if (car.offset < -0.72f)
-			return (float)0.05f;
+			return 0.05f;
 		else if (car.offset > (!Game.isHomeScreenVisible ? 0.72f : 0.2f))
-			return (float)-0.05f;
-		return (float)0.0f;
+			return -0.05f;
+		return 0.0f;
 	}
 }
